@@ -37,7 +37,6 @@ namespace ZBTools
 {
     public partial class ZBFrm : DevExpress.XtraBars.Ribbon.RibbonForm
     {
-        private System.ComponentModel.IContainer components = null;
         private CPXCPrinter PDFPrinter = null;
 
         private int g_nNewPrjCount = 0;
@@ -317,6 +316,17 @@ namespace ZBTools
             // The pages are decoded from wwwroot into wwwrootx, which becomes the web root for
             // every later navigation.
             HtmlEngine.HtmlEngine.Decode(strXdoc, true, inputDir, outDir);
+        }
+
+        /// <summary>
+        /// Makes the virtual PDF printer the default printer and takes each file it saves.
+        /// </summary>
+        private void InitXPrinter()
+        {
+            if (null != PDFPrinter) return;
+            PDFPrinter = new CPXCPrinter();
+            PDFPrinter.SetAsDefaultPrinter();
+            PDFPrinter.OnFileSaved += new _IPXCPrinterEvents_OnFileSavedEventHandler(prn_OnFileSaved);
         }
 
         private void prn_OnFileSaved(int JobID, string lpszFileName)

@@ -298,6 +298,17 @@ namespace ZBTools.BLL
         }
 
         /// <summary>
+        /// 下载文件：fetches the URL into the file (through the system's web proxy, if one is set).
+        /// </summary>
+        public static void Download(string strUrl, string strFile)
+        {
+            using (System.Net.WebClient client = new System.Net.WebClient())
+            {
+                client.DownloadFile(strUrl, strFile);
+            }
+        }
+
+        /// <summary>
         /// 获取一个默认的SMTP配置
         /// </summary>
         /// <returns></returns>
