@@ -557,7 +557,7 @@ namespace ZBTools
             string fnZipTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~" + "\\" + "zip");
             System.IO.Directory.CreateDirectory(fnZipTemp);
 
-            string fnTemp = System.IO.Path.Combine(fnZipTemp, "pbzb.xml");
+            string fnTemp = System.IO.Path.Combine(fnZipTemp, "PBZB.xml");
             // The file is saved before validation because the validator reads it from disk. A
             // failed check still leaves the file in place.
             dom.Save(fnTemp);

@@ -1740,7 +1740,7 @@ namespace ZBTools.BLL
                 tempDoc.XmlResolver = null;
                 tempDoc.Load(strPrjPath);
                 //项目名称
-                XmlNode xmmcNode = tempDoc.SelectSingleNode("yide/displayfield/item[@field='XMMC']");
+                XmlNode xmmcNode = tempDoc.SelectSingleNode("lantenia/displayfield/item[@field='XMMC']");
                 if (null != xmmcNode)
                 {
                     strXMMC = XmlHelper.GetAttributeInnerTxt(xmmcNode, "value");
