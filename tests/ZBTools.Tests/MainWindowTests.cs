@@ -28,5 +28,40 @@ namespace ZBTools.Tests
                 frm.Hide();
             }
         }
+
+        // Job 17 (skins): a gallery item and a paint-style item change the default skin.
+        [Fact]
+        public void GalleryAndPaintStyleChangeTheSkin()
+        {
+            using (ZBFrm frm = new ZBFrm())
+            {
+                frm.Show();
+                var gallery = TestUtil.Get<DevExpress.XtraBars.RibbonGalleryBarItem>(frm, "rgbSkins").Gallery;
+                gallery.RaiseItemClick(gallery.Groups[1].Items[gallery.Groups[1].Items.Count - 1]);
+                Assert.Equal("Black", DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);
+                Assert.Equal(DevExpress.Skins.SkinManager.Default.GetSkin("Black").BackColor, frm.BackColor);
+                var style = TestUtil.Get<DevExpress.XtraBars.BarSubItem>(frm, "iPaintStyle").ItemLinks[0].Item;
+                style.PerformClick();
+                Assert.Equal(style.Caption, DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);
+                frm.Hide();
+            }
+        }
+
+        // Job 1 with a path: the project named on the command line is opened once the window loads.
+        [Fact]
+        public void StartWithPathOpensTheProject()
+        {
+            string strPrj = Path.Combine(TestUtil.NewDir(), "cmd.yzf");
+            File.Copy(Path.Combine(TestUtil.AppDir, "zfcg_zb.xml"), strPrj);
+            using (ZBFrm frm = new ZBFrm(strPrj))
+            {
+                frm.Show();
+                Assert.StartsWith(strPrj, frm.Text);
+                Assert.True(Directory.Exists(Path.Combine(Path.GetDirectoryName(strPrj), "cmdydtmp~")));
+                Assert.True(TestUtil.Get<DevExpress.XtraNavBar.NavBarControl>(frm, "navBarCtrl_Left").Enabled);
+                TestUtil.Set(frm, "g_bProject", false);
+                frm.Hide();
+            }
+        }
     }
 }
