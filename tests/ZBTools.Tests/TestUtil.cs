@@ -49,7 +49,8 @@ namespace ZBTools.Tests
 
         /// <summary>
         /// Answers every message box shown while the returned timer runs with the given result,
-        /// and counts them in the returned box.
+        /// accepts every file dialog (with the file name preset on it), and counts the message
+        /// boxes.
         /// </summary>
         public static Answerer Answer(DialogResult result)
         {
@@ -75,6 +76,11 @@ namespace ZBTools.Tests
                         Count++;
                         LastText = f.Text;
                         f.DialogResult = result;
+                        break;
+                    }
+                    if (f.Modal && f.GetType().FullName.Contains("CommonDialog") && null != f.AcceptButton)
+                    {
+                        f.AcceptButton.PerformClick();
                         break;
                     }
                 }
