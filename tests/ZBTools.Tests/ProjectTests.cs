@@ -1,0 +1,229 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using iTextSharp.text.pdf;
+using Xunit;
+using ZBTools.BLL;
+
+namespace ZBTools.Tests
+{
+    public class ProjectTests
+    {
+        // A project p.yzf made from the shipped template, named strName.
+        static string NewPrj(string strDir, string strName)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(TestUtil.AppDir, "zfcg_zb.xml"));
+            doc.SelectSingleNode("lantenia/displayfield/item[@field='XMMC']").Attributes["value"].Value = strName;
+            string strPrj = Path.Combine(strDir, "p.yzf");
+            doc.Save(strPrj);
+            return strPrj;
+        }
+
+        static ZBFrm Open(string strPrj)
+        {
+            ZBFrm frm = new ZBFrm();
+            frm.Show();
+            Application.DoEvents();
+            TestUtil.Call(frm, "OnOpenProject", strPrj);
+            return frm;
+        }
+
+        // Job 3: opening a project unpacks its packed files into <name>ydtmp~ and keeps its values.
+        [Fact]
+        public void OpenUnpacksFilesIntoWorkingFolder()
+        {
+            string strDir = TestUtil.NewDir();
+            string strPrj = NewPrj(strDir, "保洁服务");
+            XmlDocument doc = new XmlDocument();
+            doc.Load(strPrj);
+            XmlElement item = (XmlElement)doc.DocumentElement.AppendChild(doc.CreateElement("file")).AppendChild(doc.CreateElement("item"));
+            item.SetAttribute("name", "zip\\a.pdf");
+            item.SetAttribute("lastwriteutc", "2020-01-02 03:04:05");
+            item.InnerText = Convert.ToBase64String(Encoding.UTF8.GetBytes("%PDF-a"));
+            doc.Save(strPrj);
+            using (ZBFrm frm = Open(strPrj))
+            {
+                Assert.Equal("%PDF-a", File.ReadAllText(Path.Combine(strDir, "pydtmp~", "zip", "a.pdf")));
+                Assert.Equal("保洁服务", TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj").SelectSingleNode("lantenia/displayfield/item[@field='XMMC']/@value").Value);
+                Assert.Contains(strPrj, frm.Text);
+                TestUtil.Set(frm, "g_bProject", false);
+            }
+        }
+
+        // Job 5: saving packs the working files (Base64, size, md5) and lists the project by name.
+        [Fact]
+        public void SavePacksFilesAndListsProject()
+        {
+            string strDir = TestUtil.NewDir();
+            string strPrj = NewPrj(strDir, "绿化养护");
+            string strFile = Path.Combine(strDir, "pydtmp~", "zip", "b.pdf");
+            using (ZBFrm frm = Open(strPrj))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(strFile));
+                File.WriteAllText(strFile, "bill");
+                TestUtil.Call(frm, "bSave_ItemClick", null, null);
+                TestUtil.Set(frm, "g_bProject", false);
+            }
+            XmlDocument doc = new XmlDocument();
+            doc.Load(strPrj);
+            XmlNode item = doc.SelectSingleNode("lantenia/file/item[contains(@name,'b.pdf')]");
+            Assert.Equal("bill", Encoding.UTF8.GetString(Convert.FromBase64String(item.InnerText)));
+            Assert.Equal("4", item.Attributes["size"].Value);
+            Assert.Equal(EncodeDecode.FileChecksum.CalculateMD5(strFile), item.Attributes["md5"].Value);
+            doc.Load(Path.Combine(TestUtil.AppDir, "zfcg_zb_ProjectSummary.xml"));
+            Assert.Equal("绿化养护", doc.DocumentElement.SelectSingleNode("ITEM[@ProjectPath='" + strPrj + "']/@ProjectName").Value);
+            new ZBBLL().DeleteZBProjectSummary(strPrj);
+        }
+
+        // Job 6: closing (not saving) removes the working folder.
+        [Fact]
+        public void CloseRemovesWorkingFolder()
+        {
+            string strDir = TestUtil.NewDir();
+            using (ZBFrm frm = Open(NewPrj(strDir, "x")))
+            using (Answerer ans = TestUtil.Answer(DialogResult.No))
+            {
+                Assert.True(Directory.Exists(Path.Combine(strDir, "pydtmp~")));
+                TestUtil.Call(frm, "bClosePrj_ItemClick", null, null);
+                Assert.Equal(1, ans.Count);
+                Assert.False(Directory.Exists(Path.Combine(strDir, "pydtmp~")));
+            }
+        }
+
+        // Job 12: a history snapshot raises the version, survives save and reopen, and a changed
+        // field is reported against it.
+        [Fact]
+        public void ClarificationSnapshotRaisesVersionAndReportsChanges()
+        {
+            string strPrj = NewPrj(TestUtil.NewDir(), "旧名称");
+            using (ZBFrm frm = Open(strPrj))
+            using (TestUtil.Answer(DialogResult.No))
+            {
+                new VersionHistory(TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj")).CreateHistory();
+                TestUtil.Call(frm, "bSave_ItemClick", null, null);
+                TestUtil.Call(frm, "OnOpenProject", strPrj);
+                Assert.Equal(1, TestUtil.Get<int>(frm, "g_nCurrentVersion"));
+                Assert.Contains("答疑 [1]", frm.Text);
+                TestUtil.Call(frm, "SetXmlDisplay", "项目名称", "新名称");
+                ArrayList arrName = new ArrayList(), arrOld = new ArrayList(), arrNew = new ArrayList();
+                TestUtil.Call(frm, "ComparePreProject", arrName, arrOld, arrNew, new ArrayList());
+                Assert.Equal(new object[] { "项目名称" }, arrName.ToArray());
+                Assert.Equal(new object[] { "旧名称" }, arrOld.ToArray());
+                Assert.Equal(new object[] { "新名称" }, arrNew.ToArray());
+                TestUtil.Set(frm, "g_bProject", false);
+            }
+            new ZBBLL().DeleteZBProjectSummary(strPrj);
+        }
+
+        // Job 15: a tender file (envelope filled by SetZbValue, body zip by zipDir) is read back;
+        // a file that is not one gives false.
+        [Fact]
+        public void TenderFileIsReadBack()
+        {
+            string strDir = TestUtil.NewDir();
+            string strPrj = NewPrj(strDir, "p");
+            string strZip = Path.Combine(strDir, "pydtmp~", "zip");
+            Directory.CreateDirectory(strZip);
+            File.WriteAllText(Path.Combine(strZip, "PBZB.xml"), "<XiangMuInfo XiangMuMC='垃圾清运'><BiaoShu><ZBInfo><ZBInfoMx BookMarkName='招标内容' MarkValue='清运' /></ZBInfo>"
+                + "<ZBFileTender><ZBFile FileName='招标文件文字部分' TenderName='招标文件文字部分.pdf' /></ZBFileTender></BiaoShu></XiangMuInfo>");
+            File.WriteAllText(Path.Combine(strZip, "招标文件文字部分.pdf"), "%PDF-z");
+            CommonBLL.zipDir(strZip, Path.Combine(strDir, "pydtmp~", "body.zip"));
+            XmlDocument env = new XmlDocument();
+            env.LoadXml("<?xml version='1.0' encoding='utf-8'?><ZBFile><XiangMuMC displayname='项目名称' /><zipzb action='zipzb' /></ZBFile>");
+            using (ZBFrm frm = new ZBFrm())
+            {
+                TestUtil.Set(frm, "g_strPrjPath", strPrj);
+                TestUtil.Call(frm, "SetZbValue", env.ChildNodes[1], new ArrayList { "项目名称" }, new ArrayList { "垃圾清运" }, 1);
+            }
+            env.Save(Path.Combine(strDir, "a.nzfz"));
+
+            string strTmp = strDir + "\\tmpZBFile";
+            ArrayList arlTitle = new ArrayList(), arlUrl = new ArrayList();
+            TBBLL tb = new TBBLL();
+            Assert.True(tb.loadZBFile(strTmp, Path.Combine(strDir, "a.nzfz"), ref arlTitle, ref arlUrl));
+            Assert.Equal("招标文件文字部分", arlTitle[0]);
+            Assert.Equal("%PDF-z", File.ReadAllText((string)arlUrl[0]));
+            string strJson = tb.GetZBBaseInfoJson(strTmp + "\\ZBFile");
+            Assert.Contains("\"XiangMuMC\":\"垃圾清运\"", strJson);
+            Assert.Contains("\"招标内容\":\"清运\"", strJson);
+            Assert.False(tb.loadZBFile(strTmp, strPrj, ref arlTitle, ref arlUrl));
+        }
+
+        // Job 16: deleting a recent-project entry removes it from the list.
+        [Fact]
+        public void DeleteRemovesRecentEntry()
+        {
+            string strPrj = NewPrj(TestUtil.NewDir(), "删除测试");
+            ZBBLL bll = new ZBBLL();
+            bll.UpdateLastProject(strPrj);
+            Assert.Contains(strPrj, bll.GetZBProjectSummaryJson());
+            Assert.True(bll.DeleteZBProjectSummary(strPrj));
+            Assert.DoesNotContain(strPrj, bll.GetZBProjectSummaryJson());
+        }
+
+        // Job 8 (bill): the commercial PDF is the cover, the bill table and the description pages
+        // (what OnMakeQdPDF does before it reloads the page, which Mono's browser has not got).
+        [Fact]
+        public void BillPdfJoinsCoverBillAndDescription()
+        {
+            string strTmp = Path.Combine(TestUtil.NewDir(), "pydtmp~");
+            string strQd = Path.Combine(strTmp, "qd");
+            Directory.CreateDirectory(strQd);
+            using (Bitmap bmp = new Bitmap(300, 400))
+                bmp.Save(Path.Combine(strQd, "cover.jpg"), ImageFormat.Jpeg);
+            PDFHelper.Jpg2PDF(Path.Combine(strQd, "cover.jpg"), Path.Combine(strQd, "totaldescription.pdf"));
+            File.WriteAllText(Path.Combine(strQd, "zb.enzf"), "<JingJiBiao Name='报价清单' Total='1200'><Item Xh='1' Name='保洁' Unit='月' Amount='12' Price='100' Total='1200' /></JingJiBiao>");
+            new BILLBLL().GenZBBillPDF(Path.Combine(strQd, "zb.enzf"), Path.Combine(strTmp, "zip\\商务标文件.pdf"), Path.Combine(strQd, "cover.jpg"), Path.Combine(strQd, "totaldescription.pdf"));
+            Assert.Equal(3, new PdfReader(Path.Combine(strTmp, "zip", "商务标文件.pdf")).NumberOfPages);
+        }
+
+        // Job 18: the update list is fetched through the system proxy (a one-shot HTTP server on
+        // the loopback) and the newer tool's address comes back.
+        [Fact]
+        public void UpdateUrlComesFromTheList()
+        {
+            TcpListener srv = new TcpListener(IPAddress.Loopback, 0);
+            srv.Start();
+            string strAsked = null;
+            ThreadPool.QueueUserWorkItem(o =>
+            {
+                using (TcpClient client = srv.AcceptTcpClient())
+                {
+                    NetworkStream ns = client.GetStream();
+                    StreamReader reader = new StreamReader(ns);
+                    strAsked = reader.ReadLine();
+                    while (reader.ReadLine().Length > 0) { }
+                    byte[] b = Encoding.UTF8.GetBytes("<UpdateList><Item type='zb' Ver='2.1.0' Url='http://updates.example/zb-2.1.exe' /></UpdateList>");
+                    byte[] h = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + b.Length + "\r\nConnection: close\r\n\r\n");
+                    ns.Write(h, 0, h.Length);
+                    ns.Write(b, 0, b.Length);
+                }
+            });
+            IWebProxy old = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)srv.LocalEndpoint).Port);
+            try
+            {
+                using (TestUtil.Answer(DialogResult.OK))
+                {
+                    Directory.CreateDirectory(Path.Combine(TestUtil.AppDir, "wwwrootx"));
+                    Assert.Equal("http://updates.example/zb-2.1.exe", VersionCompare.GetUpdateUrl("2.0.5.1", "zb"));
+                    Assert.StartsWith("GET http://updates.example/tools/zt/updatelist.xml ", strAsked);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = old;
+                srv.Stop();
+            }
+        }
+    }
+}
