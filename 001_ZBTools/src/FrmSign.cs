@@ -1,13 +1,196 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using ZBTools.BLL;
 
 namespace ZBTools
 {
-    // Placeholder (compile-only); the real form replaces it.
-    public class FrmSign : DevExpress.XtraEditors.XtraForm
+    /// <summary>
+    /// Shows a PDF in the reader control. In sign mode the 签章 button puts the USB key's seal into
+    /// the file itself: a stamp annotation named "ZBSeal&lt;n&gt;" on the last page, drawn as a red
+    /// seal with the certificate's unit name, holding the signing certificate's data as its contents
+    /// and the unit name as its title. GetSignCount reads the seals back from the file.
+    /// </summary>
+    public partial class FrmSign : XtraForm
     {
-        public void SetPdf(string strPdf) { }
-        public void SetViewOnlyPdf(string strPdf) { }
-        public int GetSignCount() { return 0; }
+        private const string SealPrefix = "ZBSeal";
+        private const float SealSize = 120f;
+
+        private string g_strPdf = string.Empty;
+        private bool g_bViewOnly = false;
+
+        public FrmSign()
+        {
+            InitializeComponent();
+        }
+
+        public void SetPdf(string strPdf)
+        {
+            g_strPdf = strPdf;
+            g_bViewOnly = false;
+        }
+
+        public void SetViewOnlyPdf(string strPdf)
+        {
+            g_strPdf = strPdf;
+            g_bViewOnly = true;
+        }
+
+        /// <summary>
+        /// The seals the file holds now; 0 for a missing file.
+        /// </summary>
+        public int GetSignCount()
+        {
+            if (!File.Exists(g_strPdf)) return 0;
+            PdfReader reader = new PdfReader(File.ReadAllBytes(g_strPdf));
+            int nCount = CountSeals(reader);
+            reader.Close();
+            return nCount;
+        }
+
+        private static int CountSeals(PdfReader reader)
+        {
+            int nCount = 0;
+            for (int i = 1; i <= reader.NumberOfPages; i++)
+            {
+                PdfArray arrAnnot = reader.GetPageN(i).GetAsArray(PdfName.Annots);
+                if (null == arrAnnot) continue;
+                for (int j = 0; j < arrAnnot.Size; j++)
+                {
+                    PdfDictionary annot = arrAnnot.GetAsDict(j);
+                    if (null == annot || !PdfName.Stamp.Equals(annot.GetAsName(PdfName.Subtype))) continue;
+                    PdfString strName = annot.GetAsString(PdfName.Nm);
+                    if (null != strName && strName.ToUnicodeString().StartsWith(SealPrefix)) nCount++;
+                }
+            }
+            return nCount;
+        }
+
+        private void FrmSign_Load(object sender, EventArgs e)
+        {
+            axPDF.ShowMenus = 0;
+            axPDF.ShowTools = 0;
+            axPDF.ShowSigns = g_bViewOnly ? 0 : 1;
+            btnSign.Visible = !g_bViewOnly;
+            if (g_bViewOnly) this.Text = "查看PDF";
+            ShowPdf();
+        }
+
+        private void ShowPdf()
+        {
+            axPDF.WebOpenLocalFile(g_strPdf);
+            lblSign.Text = string.Format("{0}    已签章 {1} 处", Path.GetFileName(g_strPdf), GetSignCount());
+        }
+
+        private void btnSign_Click(object sender, EventArgs e)
+        {
+            if (!File.Exists(g_strPdf))
+            {
+                MessageBox.Show(this, "PDF文件不存在！\n\n   " + g_strPdf, "无法签章", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            string strUnitName = UsbKeyBLL.GetCertUnitName();
+            string strCertSign = UsbKeyBLL.GetSignSC().GetSelCertSign();
+            if (string.IsNullOrEmpty(strUnitName) || string.IsNullOrEmpty(strCertSign))
+            {
+                MessageBox.Show(this, "系统没有检测到加密锁，请检查加密锁是否正确连接！", "无法签章", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            AddSeal(g_strPdf, strUnitName, strCertSign);
+            ShowPdf();
+        }
+
+        /// <summary>
+        /// Seals go on the last page, from its lower right corner leftwards, four to a row.
+        /// </summary>
+        private static void AddSeal(string strPdf, string strUnitName, string strCertSign)
+        {
+            PdfReader reader = new PdfReader(File.ReadAllBytes(strPdf));
+            int nSeal = CountSeals(reader);
+            int nPage = reader.NumberOfPages;
+            Rectangle rcPage = reader.GetCropBox(nPage);
+            float x = rcPage.Right - 36 - SealSize - (nSeal % 4) * (SealSize + 10);
+            float y = rcPage.Bottom + 36 + (nSeal / 4) * (SealSize + 10);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                PdfStamper stamper = new PdfStamper(reader, ms);
+                PdfAnnotation annot = PdfAnnotation.CreateStamp(stamper.Writer, new Rectangle(x, y, x + SealSize, y + SealSize), strCertSign, SealPrefix);
+                annot.Put(PdfName.Nm, new PdfString(SealPrefix + (nSeal + 1)));
+                annot.Put(PdfName.T, new PdfString(strUnitName, PdfObject.TEXT_UNICODE));
+                annot.Flags = PdfAnnotation.FLAGS_PRINT | PdfAnnotation.FLAGS_LOCKED;
+                annot.SetAppearance(PdfName.N, DrawSeal(stamper.Writer, strUnitName));
+                stamper.AddAnnotation(annot, nPage);
+                stamper.Close();
+                File.WriteAllBytes(strPdf, ms.ToArray());
+            }
+            reader.Close();
+        }
+
+        /// <summary>
+        /// A red ring with a star, the unit name along the upper arc with each character facing
+        /// outwards. Without a CJK font the ring and star carry a Latin mark instead.
+        /// </summary>
+        private static PdfAppearance DrawSeal(PdfWriter writer, string strUnitName)
+        {
+            float c = SealSize / 2;
+            PdfAppearance app = PdfAppearance.CreateAppearance(writer, SealSize, SealSize);
+            BaseColor red = new BaseColor(220, 0, 0);
+            app.SetColorStroke(red);
+            app.SetColorFill(red);
+            app.SetLineWidth(3f);
+            app.Circle(c, c, c - 3);
+            app.Stroke();
+            for (int i = 0; i < 10; i++)
+            {
+                double dAngle = Math.PI / 2 + i * Math.PI / 5;
+                float r = (i % 2 == 0) ? 18f : 7f;
+                float px = c + (float)(r * Math.Cos(dAngle));
+                float py = c + (float)(r * Math.Sin(dAngle));
+                if (i == 0) app.MoveTo(px, py);
+                else app.LineTo(px, py);
+            }
+            app.ClosePath();
+            app.Fill();
+
+            BaseFont bf = GetSealFont();
+            app.BeginText();
+            if (null != bf)
+            {
+                app.SetFontAndSize(bf, 13f);
+                int n = strUnitName.Length;
+                double dSpan = Math.Min(240.0, 22.0 * (n - 1));
+                for (int i = 0; i < n; i++)
+                {
+                    double dDeg = 90 + dSpan / 2 - (n > 1 ? i * dSpan / (n - 1) : dSpan / 2);
+                    double dRad = dDeg * Math.PI / 180;
+                    app.ShowTextAligned(Element.ALIGN_CENTER, strUnitName[i].ToString(), c + (float)(40 * Math.Cos(dRad)), c + (float)(40 * Math.Sin(dRad)), (float)(dDeg - 90));
+                }
+            }
+            else
+            {
+                app.SetFontAndSize(BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.WINANSI, BaseFont.NOT_EMBEDDED), 12f);
+                app.ShowTextAligned(Element.ALIGN_CENTER, "SEAL", c, c - 38, 0);
+            }
+            app.EndText();
+            return app;
+        }
+
+        /// <summary>
+        /// WenQuanYi Zen Hei, looked up under the system's font folders; null when it isn't there.
+        /// </summary>
+        private static BaseFont GetSealFont()
+        {
+            string[] arrDir = { Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "/usr/share/fonts", "/usr/local/share/fonts" };
+            foreach (string strDir in arrDir)
+            {
+                if (string.IsNullOrEmpty(strDir) || !Directory.Exists(strDir)) continue;
+                string[] arrFile = Directory.GetFiles(strDir, "wqy-zenhei.ttc", SearchOption.AllDirectories);
+                if (arrFile.Length > 0) return BaseFont.CreateFont(arrFile[0] + ",0", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
+            }
+            return null;
+        }
     }
 }
