@@ -1,0 +1,263 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using iTextSharp.text.pdf;
+using Xunit;
+
+namespace ZBTools.Tests
+{
+    public class FormTests
+    {
+        private const string BzjPdf = "保证金委托书.pdf";
+
+        // Job 8: signing stamps the key's seal into the PDF and records it in the pack list;
+        // viewing opens the same file without the sign button.
+        [Fact]
+        public void SignPdfStampsOneSealAndViewOpensReadOnly()
+        {
+            using (ZBFrm frm = OpenProject())
+            {
+                string strPdf = (string)TestUtil.Call(frm, "GetPdfSavePath", BzjPdf);
+                WritePdf(strPdf);
+
+                string strShown = null;
+                using (DialogDriver drv = new DialogDriver(dlg =>
+                {
+                    strShown = TestUtil.Get<Control>(dlg, "axPDF").Text;
+                    TestUtil.Get<Button>(dlg, "btnSign").PerformClick();
+                }))
+                {
+                    CallPastReload(frm, "OnSignPDF", BzjPdf);
+                    drv.Check();
+                }
+                Assert.Contains(BzjPdf, strShown);
+                FrmSign sign = new FrmSign();
+                sign.SetPdf(strPdf);
+                Assert.Equal(1, sign.GetSignCount());
+                PdfReader reader = new PdfReader(File.ReadAllBytes(strPdf));
+                PdfDictionary annot = reader.GetPageN(reader.NumberOfPages).GetAsArray(PdfName.Annots).GetAsDict(0);
+                Assert.Equal(PdfName.Stamp, annot.GetAsName(PdfName.Subtype));
+                Assert.Equal("南京测试采购代理有限公司", annot.GetAsString(PdfName.T).ToUnicodeString());
+                Assert.True((bool)TestUtil.Call(frm, "IsPackFileSign", strPdf));
+
+                bool bSignButton = true;
+                using (DialogDriver drv = new DialogDriver(dlg =>
+                {
+                    strShown = TestUtil.Get<Control>(dlg, "axPDF").Text;
+                    bSignButton = TestUtil.Get<Button>(dlg, "btnSign").Visible;
+                }))
+                {
+                    TestUtil.Call(frm, "OnViewPDF", BzjPdf);
+                    drv.Check();
+                }
+                Assert.Contains(BzjPdf, strShown);
+                Assert.False(bSignButton);
+                Assert.Equal(1, sign.GetSignCount());
+                Close(frm);
+            }
+        }
+
+        // Job 13: the error form lists what ValidateAllPage reports (a page with an empty required
+        // field, not a page without one) and opens the chosen page; closing only hides it.
+        [Fact]
+        public void CheckErrListsPagesWithErrorsAndOpensTheChosenOne()
+        {
+            using (ZBFrm frm = NewFrm())
+            {
+                TestUtil.Call(frm, "bNew_ItemClick", null, null);
+                XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
+                foreach (XmlNode item in prj.SelectNodes("lantenia/displayfield/item")) item.Attributes["value"].Value = "1";
+                // A required field of the cover page (1.html) is left empty.
+                TestUtil.Call(frm, "SetXmlDisplay", "招标文件编制人姓名", "");
+
+                TestUtil.Call(frm, "bCheckErr_ItemClick", null, null);
+                FrmErrorCheck dlg = TestUtil.Get<FrmErrorCheck>(frm, "g_FrmError");
+                ListView lv = TestUtil.Get<ListView>(dlg, "lvPages");
+                ArrayList arrName = new ArrayList(), arrUrl = new ArrayList(), arrError = new ArrayList();
+                frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
+                Assert.True(dlg.Visible);
+                Assert.Equal(arrName.Count, lv.Items.Count);
+                for (int i = 0; i < lv.Items.Count; i++)
+                {
+                    Assert.Equal(arrName[i], lv.Items[i].Text);
+                    Assert.Equal(arrError[i], lv.Items[i].SubItems[1].Text);
+                }
+                // With the shipped pages (and HtmlErrorCheck reading them) the cover page is listed.
+                if (File.Exists(Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb", "1.html")))
+                {
+                    Assert.Equal(new ArrayList { "封面" }, arrName);
+                    Assert.Equal("1.html", lv.Items[0].Tag);
+                }
+                if (lv.Items.Count > 0)
+                {
+                    lv.Items[0].Selected = true;
+                    TestUtil.Call(dlg, "lvPages_DoubleClick", lv, EventArgs.Empty);
+                    Assert.True(TestUtil.Get<bool>(frm, "g_bValidate"));
+                }
+
+                dlg.Close();
+                Assert.False(dlg.Visible);
+                Assert.False(dlg.IsDisposed);
+                TestUtil.Call(frm, "bCheckErr_ItemClick", null, null);
+                Assert.True(dlg.Visible);
+                dlg.Close();
+                Close(frm);
+            }
+        }
+
+        // Job 7's progress: OnBatPDF shows the one progress form over the batch's range, each step
+        // moves it on (as OnBatPDF_Step does before its Word work, left out here), and the step
+        // that finds the queue empty hides it; it is shown again for the next batch.
+        [Fact]
+        public void BatchMovesProgressThroughItsStepsAndHidesItAtTheEnd()
+        {
+            using (ZBFrm frm = OpenProject())
+            {
+                FrmProgress prg = TestUtil.Get<FrmProgress>(frm, "g_FrmProgress");
+                for (int nRun = 0; nRun < 2; nRun++)
+                {
+                    TestUtil.Call(frm, "OnBatPDF");
+                    TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
+                    ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
+                    int n = arrPdf.Count;
+                    Assert.True(n > 0 && prg.Visible && frm.TopMost);
+                    Assert.Equal("批量生成PDF文件", prg.Text);
+                    Assert.Equal(n, prg.GetMaxnum());
+                    Assert.Equal(1, prg.GetPos());
+                    for (int i = 0; i < n; i++)
+                    {
+                        prg.SetMessage(string.Format("正在生成PDF......( {0}/{1} )", prg.GetPos(), prg.GetMaxnum()));
+                        prg.SetMoveNext();
+                        Assert.Equal(Math.Min(i + 2, n), prg.GetPos());
+                        TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_Xpdf").RemoveAt(0);
+                        TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_XpdfDst").RemoveAt(0);
+                        arrPdf.RemoveAt(0);
+                    }
+                    using (TestUtil.Answer(DialogResult.OK))
+                        CallPastReload(frm, "OnBatPDF_Step");
+                    Assert.False(prg.Visible);
+                    Assert.False(prg.IsDisposed);
+                    Assert.False(frm.TopMost);
+                    Assert.Equal("批量生成PDF文件完成", prg.Text);
+                }
+                prg.Show(frm);
+                prg.Close();
+                Assert.False(prg.Visible || prg.IsDisposed);
+                Close(frm);
+            }
+        }
+
+        private static ZBFrm NewFrm()
+        {
+            ZBFrm frm = new ZBFrm();
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>
+        /// A saved project from the shipped template, opened as the start page opens one (opening
+        /// takes the tab from the template); its tab holds the bond-letter PDF item.
+        /// </summary>
+        private static ZBFrm OpenProject()
+        {
+            string strPrj = Path.Combine(TestUtil.NewDir(), "测试项目.yzf");
+            File.Copy(Path.Combine(TestUtil.AppDir, "zfcg_zb.xml"), strPrj);
+            ZBFrm frm = NewFrm();
+            TestUtil.Call(frm, "OnOpenProject", strPrj);
+            XmlDocument doc = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
+            if (null == doc.SelectSingleNode("lantenia/tab/item[@pdf='zip\\" + BzjPdf + "']"))
+            {
+                XmlElement item = doc.CreateElement("item");
+                item.SetAttribute("pdf", "zip\\" + BzjPdf);
+                item.SetAttribute("xpdf", "doc\\保证金委托书.docx");
+                item.SetAttribute("signpdf", "1");
+                doc.SelectSingleNode("lantenia/tab").AppendChild(item);
+            }
+            return frm;
+        }
+
+        private static void WritePdf(string strPdf)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(strPdf));
+            iTextSharp.text.Document doc = new iTextSharp.text.Document();
+            using (FileStream fs = new FileStream(strPdf, FileMode.Create))
+            {
+                PdfWriter.GetInstance(doc, fs);
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("Letter of guarantee"));
+                doc.Close();
+            }
+        }
+
+        /// <summary>
+        /// Under Mono the browser has no engine and WebMain.Url stays null, so a handler's closing
+        /// reload, WebMain.Navigate(WebMain.Url.ToString()), throws there; what the handler did
+        /// before it stands.
+        /// </summary>
+        private static void CallPastReload(ZBFrm frm, string strMethod, params object[] args)
+        {
+            try
+            {
+                typeof(ZBFrm).GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
+            }
+            catch (TargetInvocationException ex) when (ex.InnerException is NullReferenceException && ex.InnerException.TargetSite.Name == strMethod
+                && null == TestUtil.Get<WebBrowser>(frm, "WebMain").Url)
+            {
+            }
+        }
+
+        private static void Close(ZBFrm frm)
+        {
+            using (TestUtil.Answer(DialogResult.No))
+            {
+                frm.Hide();
+            }
+        }
+
+        /// <summary>
+        /// Acts on the next FrmSign shown modally, then closes it.
+        /// </summary>
+        private class DialogDriver : IDisposable
+        {
+            private readonly Timer timer = new Timer();
+            private Exception error;
+            private bool bDone;
+
+            public DialogDriver(Action<FrmSign> act)
+            {
+                timer.Interval = 100;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        FrmSign dlg = f as FrmSign;
+                        if (null == dlg || !dlg.Visible) continue;
+                        timer.Stop();
+                        try { act(dlg); }
+                        catch (Exception ex) { error = ex; }
+                        bDone = true;
+                        dlg.Close();
+                        break;
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Check()
+            {
+                Assert.True(bDone, "FrmSign was not shown");
+                if (null != error) throw error;
+            }
+
+            public void Dispose()
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+        }
+    }
+}
