@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using HtmlEngine;
+using Xunit;
+
+namespace ZBTools.Tests
+{
+    public class DataTests
+    {
+        private const string Rows = "{\"rows\":{\"xuhao\":\"1\",\"PingFenYinSu\":\"方案\",\"PingFenBiaoZhun\":\"完整\",\"ZuiGaoFen\":\"10\",\"ZuiDiFen\":\"0\"}}";
+
+        // A filled project, as the pages would send it ("name\bvalue\f...").
+        private static readonly string[] Filled =
+        {
+            "项目名称=城西街道物业服务", "标段编号=NJ-2025-09", "标段名称=一标段", "采购人=城西街道办事处",
+            "采购代理机构=南京测试采购代理有限公司", "服务类别ID=12", "采购标段预算=800000", "评标方法=1",
+            "招标文件编制人姓名=王五", "招标文件发售时间=2025-04-01 09:00", "招标内容=物业服务", "服务内容及要求=保洁绿化",
+            "资格条件=独立法人", "是否接受联合体投标=0", "服务期限=一年", "服务时间=2025-06-01",
+            "投标截止时间及开标时间=2025-04-22 09:30", "投标解密时间=30分钟", "开标方式=0", "开标地点描述=交易中心",
+            "答疑时间=2025-04-10 10:00", "集中考察现场=0", "技术标是否暗标=0", "详细评审报价评分=30",
+            "详细评审招标文件响应评分=5", "采购人联系人=李四", "采购人联系电话=025-1", "保证金数额=10000", "银行保函=0",
+            "详细评审服务评分总分=10", "详细评审业绩评分总分=10", "详细评审财务状况评分总分=10", "详细评审信誉评分总分=10",
+            "详细评审服务评分方法ID=2", "详细评审业绩评分方法ID=2", "详细评审财务状况评分方法ID=2", "详细评审信誉评分方法ID=2",
+            "详细评审服务评分=" + Rows, "详细评审业绩评分=" + Rows, "详细评审财务状况评分=" + Rows, "详细评审信誉评分=" + Rows,
+        };
+
+        private static string PageDir
+        {
+            get { return Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb"); }
+        }
+
+        /// <summary>A new project filled through SerialValueToXml, with a path so it has a working folder.</summary>
+        private static ZBFrm NewFilledProject()
+        {
+            ZBFrm frm = new ZBFrm();
+            frm.Show();
+            Application.DoEvents();
+            TestUtil.Call(frm, "bNew_ItemClick", null, null);
+            TestUtil.Call(frm, "SerialValueToXml", string.Join("\f", Filled.Select(s => s.Replace('=', '\b'))));
+            TestUtil.Set(frm, "g_strPrjPath", Path.Combine(TestUtil.NewDir(), "数据.yzf"));
+            return frm;
+        }
+
+        private static void Close(ZBFrm frm)
+        {
+            TestUtil.Set(frm, "g_bProject", false);
+            frm.Hide();
+        }
+
+        private static ArrayList[] Values(ZBFrm frm)
+        {
+            ArrayList names = new ArrayList(), values = new ArrayList();
+            TestUtil.Call(frm, "SplitSeralValue", TestUtil.Call(frm, "SerialValueFromXml"), names, values);
+            return new ArrayList[] { names, values };
+        }
+
+        private static string PrjDir(ZBFrm frm)
+        {
+            return (string)TestUtil.Call(frm, "GetProjectDir");
+        }
+
+        // Job 2: a new project holds every display field of every shipped page (and 项目名称 as XMMC).
+        [Fact]
+        public void NewProjectHoldsEveryDisplayField()
+        {
+            ZBFrm frm = new ZBFrm();
+            frm.Show();
+            Application.DoEvents();
+            TestUtil.Call(frm, "bNew_ItemClick", null, null);
+            XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
+            ArrayList names = Values(frm)[0];
+            int nPageFields = 0;
+            foreach (XmlNode tab in prj.SelectNodes("lantenia/tab/item[@url]"))
+            {
+                foreach (string strName in HtmlErrorCheck.GetHtmlDisplayName(PageDir + "\\" + tab.Attributes["url"].Value))
+                {
+                    Assert.Contains(strName, names.Cast<string>());
+                    nPageFields++;
+                }
+            }
+            Assert.Equal(names.Count, nPageFields);
+            Assert.NotNull(prj.SelectSingleNode("lantenia/displayfield/item[@field='XMMC' and @displayname='项目名称']"));
+            Assert.NotEmpty(prj.DocumentElement.GetAttribute("guid"));
+            Assert.StartsWith("新建招标项目", frm.Text);
+            Close(frm);
+        }
+
+        // Job 4: page values go into displayfield and come back out unchanged.
+        [Fact]
+        public void PageValuesRoundTrip()
+        {
+            ZBFrm frm = NewFilledProject();
+            ArrayList[] nv = Values(frm);
+            foreach (string s in Filled)
+            {
+                int i = nv[0].IndexOf(s.Substring(0, s.IndexOf('=')));
+                Assert.Equal(s.Substring(s.IndexOf('=') + 1), nv[1][i]);
+            }
+            Close(frm);
+        }
+
+        // Job 9: the filled project's PBZB.xml passes the shipped XSD; without 项目名称 it fails and
+        // OnGenPBZB reports the error count.
+        [Fact]
+        public void TenderXmlPassesTheXsdUnlessARequiredValueIsMissing()
+        {
+            ZBFrm frm = NewFilledProject();
+            ZBTools.BLL.XSDValidate xsd = new ZBTools.BLL.XSDValidate();
+            xsd.xsdURL = Path.Combine(PageDir, "南京政府购买服务招标文件.xsd");
+            xsd.xmlURL = Path.Combine(PrjDir(frm), "zip", "PBZB.xml");
+            foreach (string strName in new string[] { "城西街道物业服务", "" })
+            {
+                TestUtil.Call(frm, "SetXmlDisplay", "项目名称", strName);
+                using (Answerer ans = TestUtil.Answer(DialogResult.OK))
+                {
+                    TestUtil.Call(frm, "OnGenPBZB");
+                    TestUtil.Call(frm, "GenZBBody");
+                    Assert.Equal(strName == "" ? 1 : 0, ans.Count);
+                }
+                Assert.Equal(strName == "", xsd.ECSValueValidation().Count > 0);
+            }
+            Close(frm);
+        }
+
+        // Job 13's base: the empty required field of a shipped page is found, a page without one
+        // gives nothing, and the skipvalidate rule (no site visit) drops 考察时间/考察地点.
+        [Fact]
+        public void ErrorCheckFindsEmptyRequiredFieldsAndHonoursSkipValidate()
+        {
+            ArrayList none = new ArrayList();
+            Assert.Contains("项目名称", HtmlErrorCheck.GetHtmlError(PageDir + "\\基本信息.html", none, none, none)[0]);
+            Assert.Empty(HtmlErrorCheck.GetHtmlError(PageDir + "\\7.html", none, none, none));
+
+            ZBFrm frm = NewFilledProject();
+            ArrayList arrName = new ArrayList(), arrUrl = new ArrayList(), arrError = new ArrayList();
+            frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
+            Assert.Empty(arrUrl);
+            TestUtil.Call(frm, "SetXmlDisplay", "集中考察现场", "1");
+            frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
+            Assert.Equal(new ArrayList { "3.html" }, arrUrl);
+            Assert.Equal(new ArrayList { "2" }, arrError);
+            Close(frm);
+        }
+
+        // Job 10: SetZbValue fills both envelopes: display values (nodes and displayname_X
+        // attributes), Xh numbering, the body zip and its signature. The key number
+        // (GetTypeFromProgID) and the machine key (WMI) can't be read under Mono: left out.
+        [Fact]
+        public void SetZbValueFillsTheEnvelopes()
+        {
+            ZBFrm frm = NewFilledProject();
+            TestUtil.Call(frm, "SetXmlDisplay", "答疑补充说明", "补充说明一");
+            TestUtil.Call(frm, "GenZBBody");
+            string strZip = Path.Combine(PrjDir(frm), "body.zip");
+            ZBTools.BLL.CommonBLL.zipDir(Path.Combine(PrjDir(frm), "zip"), strZip);
+            foreach (string strXf in new string[] { "xf_zb_zbfile.xml", "xf_zb_dyfile.xml" })
+            {
+                XmlDocument dom = new XmlDocument();
+                dom.Load(Path.Combine(TestUtil.AppDir, "xf", strXf));
+                foreach (XmlNode nd in dom.SelectNodes("//*[@action='usbcertsn' or @action='machinekey']")) nd.ParentNode.RemoveChild(nd);
+                ArrayList[] nv = Values(frm);
+                TestUtil.Call(frm, "SetZbValue", dom.ChildNodes[1], nv[0], nv[1], 1);
+
+                XmlElement root = dom.DocumentElement;
+                Assert.Equal("城西街道物业服务", root.GetAttribute("XiangMuMC"));
+                Assert.Equal("城西街道物业服务", root.SelectSingleNode("BaseInfo/XiangMuMC").InnerText);
+                Assert.Equal("李四", ((XmlElement)root.SelectSingleNode("BaseInfo/CaiGouRen")).GetAttribute("LianXiRen"));
+                Assert.Equal(new[] { "1", "2", "3", "4" }, root.SelectNodes("KeyDates/Item/@Xh").Cast<XmlNode>().Select(a => a.Value));
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, root.SelectNodes("ZBInfo/ZBInfoMx/@Xh").Cast<XmlNode>().Select(a => a.Value));
+                Assert.Equal("2025-04-22 09:30", root.SelectSingleNode("KeyDates/Item[@Xh='1']").InnerText);
+                Assert.Equal("物业服务", root.SelectSingleNode("ZBInfo/ZBInfoMx[@Xh='1']/@MarkValue").Value);
+                Assert.Equal(File.ReadAllBytes(strZip), Convert.FromBase64String(root.SelectSingleNode("zipzb").InnerText));
+                Assert.Equal(new DIGITALSIGNLib.signClass().SignFile(strZip, 0), root.SelectSingleNode("zipds").InnerText);
+                Assert.NotEmpty(root.SelectSingleNode("Cert/UnitName").InnerText);
+                Assert.Empty(dom.SelectNodes("//@action | //@displayname | //@*[starts-with(., 'displayname_')]").Cast<XmlNode>());
+                if (null != root.SelectSingleNode("BaseInfo/DaYiSM")) Assert.Equal("补充说明一", root.SelectSingleNode("BaseInfo/DaYiSM").InnerText);
+            }
+            Close(frm);
+        }
+
+        // Job 17: help goes to the copied 帮助.html; without DWG2PDF.exe the message is shown.
+        [Fact]
+        public void HelpPageIsThereAndMissingDwg2PdfGivesTheMessage()
+        {
+            ZBFrm frm = new ZBFrm();
+            frm.Show();
+            Application.DoEvents();
+            TestUtil.Call(frm, "btnHelp_ItemClick", null, null);
+            Assert.True(File.Exists(ZBTools.BLL.FileBLL.GetZBDstDir() + "\\帮助.html"));
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DWG2PDF.exe")));
+            using (Answerer ans = TestUtil.Answer(DialogResult.OK))
+            {
+                TestUtil.Call(frm, "btnDWG2PDF_ItemClick", null, null);
+                Assert.Equal(1, ans.Count);
+                Assert.Equal("工具未加载", ans.LastText);
+            }
+            frm.Hide();
+        }
+    }
+}
