@@ -11,7 +11,8 @@ namespace HtmlEngine
     public class HtmlEngine
     {
         /// <summary>
-        /// Copies the page tree from strInDir to strOutDir unchanged.
+        /// Copies the page tree from strInDir to strOutDir unchanged; files already copied and not
+        /// changed since are left as they are.
         /// </summary>
         public static void Decode(string strXml, bool bFlag, string strInDir, string strOutDir)
         {
@@ -21,6 +22,7 @@ namespace HtmlEngine
             foreach (string strFile in Directory.GetFiles(strIn, "*", SearchOption.AllDirectories))
             {
                 string strDst = Path.Combine(strOut, strFile.Substring(strIn.Length).TrimStart(Path.DirectorySeparatorChar));
+                if (File.Exists(strDst) && File.GetLastWriteTimeUtc(strDst) >= File.GetLastWriteTimeUtc(strFile)) continue;
                 Directory.CreateDirectory(Path.GetDirectoryName(strDst));
                 File.Copy(strFile, strDst, true);
             }

@@ -11,44 +11,11 @@ namespace ZBTools.Tests
 {
     public class DataTests
     {
-        private const string Rows = "{\"rows\":{\"xuhao\":\"1\",\"PingFenYinSu\":\"方案\",\"PingFenBiaoZhun\":\"完整\",\"ZuiGaoFen\":\"10\",\"ZuiDiFen\":\"0\"}}";
 
-        // A filled project, as the pages would send it ("name\bvalue\f...").
-        private static readonly string[] Filled =
-        {
-            "项目名称=城西街道物业服务", "标段编号=NJ-2025-09", "标段名称=一标段", "采购人=城西街道办事处",
-            "采购代理机构=南京测试采购代理有限公司", "服务类别ID=12", "采购标段预算=800000", "评标方法=1",
-            "招标文件编制人姓名=王五", "招标文件发售时间=2025-04-01 09:00", "招标内容=物业服务", "服务内容及要求=保洁绿化",
-            "资格条件=独立法人", "是否接受联合体投标=0", "服务期限=一年", "服务时间=2025-06-01",
-            "投标截止时间及开标时间=2025-04-22 09:30", "投标解密时间=30分钟", "开标方式=0", "开标地点描述=交易中心",
-            "答疑时间=2025-04-10 10:00", "集中考察现场=0", "技术标是否暗标=0", "详细评审报价评分=30",
-            "详细评审招标文件响应评分=5", "采购人联系人=李四", "采购人联系电话=025-1", "保证金数额=10000", "银行保函=0",
-            "详细评审服务评分总分=10", "详细评审业绩评分总分=10", "详细评审财务状况评分总分=10", "详细评审信誉评分总分=10",
-            "详细评审服务评分方法ID=2", "详细评审业绩评分方法ID=2", "详细评审财务状况评分方法ID=2", "详细评审信誉评分方法ID=2",
-            "详细评审服务评分=" + Rows, "详细评审业绩评分=" + Rows, "详细评审财务状况评分=" + Rows, "详细评审信誉评分=" + Rows,
-        };
 
         private static string PageDir
         {
             get { return Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb"); }
-        }
-
-        /// <summary>A new project filled through SerialValueToXml, with a path so it has a working folder.</summary>
-        private static ZBFrm NewFilledProject()
-        {
-            ZBFrm frm = new ZBFrm();
-            frm.Show();
-            Application.DoEvents();
-            TestUtil.Call(frm, "bNew_ItemClick", null, null);
-            TestUtil.Call(frm, "SerialValueToXml", string.Join("\f", Filled.Select(s => s.Replace('=', '\b'))));
-            TestUtil.Set(frm, "g_strPrjPath", Path.Combine(TestUtil.NewDir(), "数据.yzf"));
-            return frm;
-        }
-
-        private static void Close(ZBFrm frm)
-        {
-            TestUtil.Set(frm, "g_bProject", false);
-            frm.Hide();
         }
 
         private static ArrayList[] Values(ZBFrm frm)
@@ -67,9 +34,7 @@ namespace ZBTools.Tests
         [Fact]
         public void NewProjectHoldsEveryDisplayField()
         {
-            ZBFrm frm = new ZBFrm();
-            frm.Show();
-            Application.DoEvents();
+            ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "bNew_ItemClick", null, null);
             XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
             ArrayList names = Values(frm)[0];
@@ -86,21 +51,21 @@ namespace ZBTools.Tests
             Assert.NotNull(prj.SelectSingleNode("lantenia/displayfield/item[@field='XMMC' and @displayname='项目名称']"));
             Assert.NotEmpty(prj.DocumentElement.GetAttribute("guid"));
             Assert.StartsWith("新建招标项目", frm.Text);
-            Close(frm);
+            TestUtil.Close(frm);
         }
 
         // Job 4: page values go into displayfield and come back out unchanged.
         [Fact]
         public void PageValuesRoundTrip()
         {
-            ZBFrm frm = NewFilledProject();
+            ZBFrm frm = TestUtil.NewFilledProject();
             ArrayList[] nv = Values(frm);
-            foreach (string s in Filled)
+            foreach (string s in TestUtil.Filled)
             {
                 int i = nv[0].IndexOf(s.Substring(0, s.IndexOf('=')));
                 Assert.Equal(s.Substring(s.IndexOf('=') + 1), nv[1][i]);
             }
-            Close(frm);
+            TestUtil.Close(frm);
         }
 
         // Job 9: the filled project's PBZB.xml passes the shipped XSD; without 项目名称 it fails and
@@ -108,7 +73,7 @@ namespace ZBTools.Tests
         [Fact]
         public void TenderXmlPassesTheXsdUnlessARequiredValueIsMissing()
         {
-            ZBFrm frm = NewFilledProject();
+            ZBFrm frm = TestUtil.NewFilledProject();
             ZBTools.BLL.XSDValidate xsd = new ZBTools.BLL.XSDValidate();
             xsd.xsdURL = Path.Combine(PageDir, "南京政府购买服务招标文件.xsd");
             xsd.xmlURL = Path.Combine(PrjDir(frm), "zip", "PBZB.xml");
@@ -123,7 +88,7 @@ namespace ZBTools.Tests
                 }
                 Assert.Equal(strName == "", xsd.ECSValueValidation().Count > 0);
             }
-            Close(frm);
+            TestUtil.Close(frm);
         }
 
         // Job 13's base: the empty required field of a shipped page is found, a page without one
@@ -135,7 +100,7 @@ namespace ZBTools.Tests
             Assert.Contains("项目名称", HtmlErrorCheck.GetHtmlError(PageDir + "\\基本信息.html", none, none, none)[0]);
             Assert.Empty(HtmlErrorCheck.GetHtmlError(PageDir + "\\7.html", none, none, none));
 
-            ZBFrm frm = NewFilledProject();
+            ZBFrm frm = TestUtil.NewFilledProject();
             ArrayList arrName = new ArrayList(), arrUrl = new ArrayList(), arrError = new ArrayList();
             frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
             Assert.Empty(arrUrl);
@@ -143,7 +108,7 @@ namespace ZBTools.Tests
             frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
             Assert.Equal(new ArrayList { "3.html" }, arrUrl);
             Assert.Equal(new ArrayList { "2" }, arrError);
-            Close(frm);
+            TestUtil.Close(frm);
         }
 
         // Job 10: SetZbValue fills both envelopes: display values (nodes and displayname_X
@@ -152,7 +117,7 @@ namespace ZBTools.Tests
         [Fact]
         public void SetZbValueFillsTheEnvelopes()
         {
-            ZBFrm frm = NewFilledProject();
+            ZBFrm frm = TestUtil.NewFilledProject();
             TestUtil.Call(frm, "SetXmlDisplay", "答疑补充说明", "补充说明一");
             TestUtil.Call(frm, "GenZBBody");
             string strZip = Path.Combine(PrjDir(frm), "body.zip");
@@ -179,16 +144,14 @@ namespace ZBTools.Tests
                 Assert.Empty(dom.SelectNodes("//@action | //@displayname | //@*[starts-with(., 'displayname_')]").Cast<XmlNode>());
                 if (null != root.SelectSingleNode("BaseInfo/DaYiSM")) Assert.Equal("补充说明一", root.SelectSingleNode("BaseInfo/DaYiSM").InnerText);
             }
-            Close(frm);
+            TestUtil.Close(frm);
         }
 
         // Job 17: help goes to the copied 帮助.html; without DWG2PDF.exe the message is shown.
         [Fact]
         public void HelpPageIsThereAndMissingDwg2PdfGivesTheMessage()
         {
-            ZBFrm frm = new ZBFrm();
-            frm.Show();
-            Application.DoEvents();
+            ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "btnHelp_ItemClick", null, null);
             Assert.True(File.Exists(ZBTools.BLL.FileBLL.GetZBDstDir() + "\\帮助.html"));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DWG2PDF.exe")));

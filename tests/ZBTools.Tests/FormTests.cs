@@ -30,7 +30,7 @@ namespace ZBTools.Tests
                     TestUtil.Get<Button>(dlg, "btnSign").PerformClick();
                 }))
                 {
-                    CallPastReload(frm, "OnSignPDF", BzjPdf);
+                    TestUtil.CallPastReload(frm, "OnSignPDF", BzjPdf);
                     drv.Check();
                 }
                 Assert.Contains(BzjPdf, strShown);
@@ -56,7 +56,7 @@ namespace ZBTools.Tests
                 Assert.Contains(BzjPdf, strShown);
                 Assert.False(bSignButton);
                 Assert.Equal(1, sign.GetSignCount());
-                Close(frm);
+                TestUtil.Close(frm);
             }
         }
 
@@ -65,7 +65,7 @@ namespace ZBTools.Tests
         [Fact]
         public void CheckErrListsPagesWithErrorsAndOpensTheChosenOne()
         {
-            using (ZBFrm frm = NewFrm())
+            using (ZBFrm frm = TestUtil.NewFrm())
             {
                 TestUtil.Call(frm, "bNew_ItemClick", null, null);
                 XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
@@ -85,18 +85,11 @@ namespace ZBTools.Tests
                     Assert.Equal(arrName[i], lv.Items[i].Text);
                     Assert.Equal(arrError[i], lv.Items[i].SubItems[1].Text);
                 }
-                // With the shipped pages (and HtmlErrorCheck reading them) the cover page is listed.
-                if (File.Exists(Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb", "1.html")))
-                {
-                    Assert.Equal(new ArrayList { "封面" }, arrName);
-                    Assert.Equal("1.html", lv.Items[0].Tag);
-                }
-                if (lv.Items.Count > 0)
-                {
-                    lv.Items[0].Selected = true;
-                    TestUtil.Call(dlg, "lvPages_DoubleClick", lv, EventArgs.Empty);
-                    Assert.True(TestUtil.Get<bool>(frm, "g_bValidate"));
-                }
+                Assert.Equal(new ArrayList { "封面" }, arrName);
+                Assert.Equal("1.html", lv.Items[0].Tag);
+                lv.Items[0].Selected = true;
+                TestUtil.Call(dlg, "lvPages_DoubleClick", lv, EventArgs.Empty);
+                Assert.True(TestUtil.Get<bool>(frm, "g_bValidate"));
 
                 dlg.Close();
                 Assert.False(dlg.Visible);
@@ -104,7 +97,7 @@ namespace ZBTools.Tests
                 TestUtil.Call(frm, "bCheckErr_ItemClick", null, null);
                 Assert.True(dlg.Visible);
                 dlg.Close();
-                Close(frm);
+                TestUtil.Close(frm);
             }
         }
 
@@ -119,7 +112,10 @@ namespace ZBTools.Tests
                 FrmProgress prg = TestUtil.Get<FrmProgress>(frm, "g_FrmProgress");
                 for (int nRun = 0; nRun < 2; nRun++)
                 {
-                    TestUtil.Call(frm, "OnBatPDF");
+                    // MarkWordApp reads every process's name; under Mono that throws for a process
+                    // that ends meanwhile (e.g. a LibreOffice of an earlier test), so try again.
+                    try { TestUtil.Call(frm, "OnBatPDF"); }
+                    catch (InvalidOperationException) { TestUtil.Call(frm, "OnBatPDF"); }
                     TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
                     ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
                     int n = arrPdf.Count;
@@ -137,7 +133,7 @@ namespace ZBTools.Tests
                         arrPdf.RemoveAt(0);
                     }
                     using (TestUtil.Answer(DialogResult.OK))
-                        CallPastReload(frm, "OnBatPDF_Step");
+                        TestUtil.CallPastReload(frm, "OnBatPDF_Step");
                     Assert.False(prg.Visible);
                     Assert.False(prg.IsDisposed);
                     Assert.False(frm.TopMost);
@@ -146,37 +142,19 @@ namespace ZBTools.Tests
                 prg.Show(frm);
                 prg.Close();
                 Assert.False(prg.Visible || prg.IsDisposed);
-                Close(frm);
+                TestUtil.Close(frm);
             }
         }
 
-        private static ZBFrm NewFrm()
-        {
-            ZBFrm frm = new ZBFrm();
-            frm.Show();
-            Application.DoEvents();
-            return frm;
-        }
-
         /// <summary>
-        /// A saved project from the shipped template, opened as the start page opens one (opening
-        /// takes the tab from the template); its tab holds the bond-letter PDF item.
+        /// A saved project from the shipped template, opened as the start page opens one.
         /// </summary>
         private static ZBFrm OpenProject()
         {
             string strPrj = Path.Combine(TestUtil.NewDir(), "测试项目.yzf");
             File.Copy(Path.Combine(TestUtil.AppDir, "zfcg_zb.xml"), strPrj);
-            ZBFrm frm = NewFrm();
+            ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "OnOpenProject", strPrj);
-            XmlDocument doc = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
-            if (null == doc.SelectSingleNode("lantenia/tab/item[@pdf='zip\\" + BzjPdf + "']"))
-            {
-                XmlElement item = doc.CreateElement("item");
-                item.SetAttribute("pdf", "zip\\" + BzjPdf);
-                item.SetAttribute("xpdf", "doc\\保证金委托书.docx");
-                item.SetAttribute("signpdf", "1");
-                doc.SelectSingleNode("lantenia/tab").AppendChild(item);
-            }
             return frm;
         }
 
@@ -190,31 +168,6 @@ namespace ZBTools.Tests
                 doc.Open();
                 doc.Add(new iTextSharp.text.Paragraph("Letter of guarantee"));
                 doc.Close();
-            }
-        }
-
-        /// <summary>
-        /// Under Mono the browser has no engine and WebMain.Url stays null, so a handler's closing
-        /// reload, WebMain.Navigate(WebMain.Url.ToString()), throws there; what the handler did
-        /// before it stands.
-        /// </summary>
-        private static void CallPastReload(ZBFrm frm, string strMethod, params object[] args)
-        {
-            try
-            {
-                typeof(ZBFrm).GetMethod(strMethod, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
-            }
-            catch (TargetInvocationException ex) when (ex.InnerException is NullReferenceException && ex.InnerException.TargetSite.Name == strMethod
-                && null == TestUtil.Get<WebBrowser>(frm, "WebMain").Url)
-            {
-            }
-        }
-
-        private static void Close(ZBFrm frm)
-        {
-            using (TestUtil.Answer(DialogResult.No))
-            {
-                frm.Hide();
             }
         }
 
