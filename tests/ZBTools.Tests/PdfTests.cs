@@ -1,0 +1,83 @@
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace ZBTools.Tests
+{
+    public class PdfTests
+    {
+        /// <summary>A filled new project, saved through the save dialog as a user saves it.</summary>
+        private static ZBFrm SavedProject()
+        {
+            ZBFrm frm = TestUtil.NewFilledProject();
+            TestUtil.Set(frm, "g_strPrjPath", string.Empty);
+            TestUtil.Get<SaveFileDialog>(frm, "saveDlg").FileName = Path.Combine(TestUtil.NewDir(), "pdf.yzf");
+            using (TestUtil.Answer(DialogResult.Yes)) TestUtil.Call(frm, "bSave_ItemClick", null, null);
+            return frm;
+        }
+
+        private static void AssertPdf(string strFile)
+        {
+            Assert.True(File.Exists(strFile), strFile);
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(strFile), 0, 4));
+        }
+
+        // Job 7: one PDF, then all PDFs: each chosen Word template is filled and turned into its PDF
+        // under the working folder's zip.
+        [Fact]
+        public void MakeOnePdfThenAllPdfs()
+        {
+            ZBFrm frm = SavedProject();
+            string strZip = Path.Combine((string)TestUtil.Call(frm, "GetProjectDir"), "zip");
+            TestUtil.CallPastReload(frm, "OnMakePDF", "保证金委托书.pdf");
+            AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));
+
+            try { TestUtil.Call(frm, "OnBatPDF"); }
+            catch (System.InvalidOperationException) { TestUtil.Call(frm, "OnBatPDF"); } // see FormTests
+            TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
+            ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
+            Assert.False(File.Exists(Path.Combine(strZip, "保证金委托书.pdf")));
+            // The steps the timer would run, up to the commercial PDF (built from the bill, not Word).
+            while (arrPdf.Count > 0 && arrPdf[0].ToString().IndexOf("商务标文件") < 0)
+                TestUtil.Call(frm, "OnBatPDF_Step");
+            AssertPdf(Path.Combine(strZip, "评标办法细则部分.pdf"));
+            AssertPdf(Path.Combine(strZip, "招标文件文字部分.pdf"));
+            AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));
+            TestUtil.Get<FrmProgress>(frm, "g_FrmProgress").Hide();
+            TestUtil.Close(frm);
+        }
+
+        // Job 8: an uploaded jpg and Word file land at their save paths as PDFs (the jpg also as
+        // itself); deleting removes them from disk, so the next save no longer packs them.
+        [Fact]
+        public void UploadJpgAndWordThenDelete()
+        {
+            ZBFrm frm = SavedProject();
+            string strDir = (string)TestUtil.Call(frm, "GetProjectDir");
+            string strJpg = Path.Combine(TestUtil.NewDir(), "封面.jpg");
+            using (Bitmap bmp = new Bitmap(60, 80)) bmp.Save(strJpg, ImageFormat.Jpeg);
+            OpenFileDialog dlg = TestUtil.Get<OpenFileDialog>(frm, "openDlg");
+
+            dlg.FileName = strJpg;
+            using (TestUtil.Answer(DialogResult.OK)) TestUtil.CallPastReload(frm, "OnUpPDF", "cover.jpg");
+            AssertPdf(Path.Combine(strDir, "qd", "cover.pdf"));
+            Assert.True(File.Exists(Path.Combine(strDir, "qd", "cover.jpg")));
+
+            dlg.FileName = Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb", "doc", "保证金委托书.docx");
+            using (TestUtil.Answer(DialogResult.OK)) TestUtil.CallPastReload(frm, "OnUpPDF", "totaldescription.pdf");
+            AssertPdf(Path.Combine(strDir, "qd", "totaldescription.pdf"));
+
+            TestUtil.Call(frm, "bSave_ItemClick", null, null);
+            Assert.True((bool)TestUtil.Call(frm, "HasPackFile", Path.Combine(strDir, "qd", "cover.pdf")));
+            TestUtil.CallPastReload(frm, "OnDeletePDF", "cover.jpg");
+            Assert.False(File.Exists(Path.Combine(strDir, "qd", "cover.pdf")));
+            Assert.False(File.Exists(Path.Combine(strDir, "qd", "cover.jpg")));
+            TestUtil.Call(frm, "bSave_ItemClick", null, null);
+            Assert.False((bool)TestUtil.Call(frm, "HasPackFile", Path.Combine(strDir, "qd", "cover.pdf")));
+            TestUtil.Close(frm);
+        }
+    }
+}
