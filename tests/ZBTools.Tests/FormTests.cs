@@ -21,7 +21,7 @@ namespace ZBTools.Tests
             using (ZBFrm frm = OpenProject())
             {
                 string strPdf = (string)TestUtil.Call(frm, "GetPdfSavePath", BzjPdf);
-                WritePdf(strPdf);
+                TestUtil.WritePdf(strPdf);
 
                 string strShown = null;
                 using (DialogDriver drv = new DialogDriver(dlg =>
@@ -112,10 +112,7 @@ namespace ZBTools.Tests
                 FrmProgress prg = TestUtil.Get<FrmProgress>(frm, "g_FrmProgress");
                 for (int nRun = 0; nRun < 2; nRun++)
                 {
-                    // MarkWordApp reads every process's name; under Mono that throws for a process
-                    // that ends meanwhile (e.g. a LibreOffice of an earlier test), so try again.
-                    try { TestUtil.Call(frm, "OnBatPDF"); }
-                    catch (InvalidOperationException) { TestUtil.Call(frm, "OnBatPDF"); }
+                    TestUtil.CallPastVanishedProcess(frm, "OnBatPDF");
                     TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
                     ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
                     int n = arrPdf.Count;
@@ -156,19 +153,6 @@ namespace ZBTools.Tests
             ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "OnOpenProject", strPrj);
             return frm;
-        }
-
-        private static void WritePdf(string strPdf)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(strPdf));
-            iTextSharp.text.Document doc = new iTextSharp.text.Document();
-            using (FileStream fs = new FileStream(strPdf, FileMode.Create))
-            {
-                PdfWriter.GetInstance(doc, fs);
-                doc.Open();
-                doc.Add(new iTextSharp.text.Paragraph("Letter of guarantee"));
-                doc.Close();
-            }
         }
 
         /// <summary>

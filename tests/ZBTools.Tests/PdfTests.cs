@@ -35,14 +35,13 @@ namespace ZBTools.Tests
             TestUtil.CallPastReload(frm, "OnMakePDF", "保证金委托书.pdf");
             AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));
 
-            try { TestUtil.Call(frm, "OnBatPDF"); }
-            catch (System.InvalidOperationException) { TestUtil.Call(frm, "OnBatPDF"); } // see FormTests
+            TestUtil.CallPastVanishedProcess(frm, "OnBatPDF");
             TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
             ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
             Assert.False(File.Exists(Path.Combine(strZip, "保证金委托书.pdf")));
             // The steps the timer would run, up to the commercial PDF (built from the bill, not Word).
             while (arrPdf.Count > 0 && arrPdf[0].ToString().IndexOf("商务标文件") < 0)
-                TestUtil.Call(frm, "OnBatPDF_Step");
+                TestUtil.CallPastVanishedProcess(frm, "OnBatPDF_Step");
             AssertPdf(Path.Combine(strZip, "评标办法细则部分.pdf"));
             AssertPdf(Path.Combine(strZip, "招标文件文字部分.pdf"));
             AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));

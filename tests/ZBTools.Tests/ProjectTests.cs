@@ -30,9 +30,7 @@ namespace ZBTools.Tests
 
         static ZBFrm Open(string strPrj)
         {
-            ZBFrm frm = new ZBFrm();
-            frm.Show();
-            Application.DoEvents();
+            ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "OnOpenProject", strPrj);
             return frm;
         }
@@ -99,20 +97,23 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 12: a history snapshot raises the version, survives save and reopen, and a changed
-        // field is reported against it.
+        // Job 12: a clarification round opened from a saved project adds a history snapshot, raises
+        // the version, shows the clarification page, survives save and reopen, and a changed field
+        // is reported against the snapshot.
         [Fact]
         public void ClarificationSnapshotRaisesVersionAndReportsChanges()
         {
             string strPrj = NewPrj(TestUtil.NewDir(), "旧名称");
-            using (ZBFrm frm = Open(strPrj))
+            using (ZBFrm frm = TestUtil.NewFrm())
             using (TestUtil.Answer(DialogResult.No))
             {
-                new VersionHistory(TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj")).CreateHistory();
+                TestUtil.Get<OpenFileDialog>(frm, "openDlg").FileName = strPrj;
+                TestUtil.Call(frm, "bNewDY_ItemClick", null, null);
+                Assert.Contains("答疑 [1]", frm.Text);
+                Assert.Contains(TestUtil.Get<DevExpress.XtraNavBar.NavBarGroup>(frm, "navBarGroup_More").ItemLinks, l => l.Caption == "答疑补充说明");
                 TestUtil.Call(frm, "bSave_ItemClick", null, null);
                 TestUtil.Call(frm, "OnOpenProject", strPrj);
                 Assert.Equal(1, TestUtil.Get<int>(frm, "g_nCurrentVersion"));
-                Assert.Contains("答疑 [1]", frm.Text);
                 TestUtil.Call(frm, "SetXmlDisplay", "项目名称", "新名称");
                 ArrayList arrName = new ArrayList(), arrOld = new ArrayList(), arrNew = new ArrayList();
                 TestUtil.Call(frm, "ComparePreProject", arrName, arrOld, arrNew, new ArrayList());
@@ -134,8 +135,8 @@ namespace ZBTools.Tests
             string strZip = Path.Combine(strDir, "pydtmp~", "zip");
             Directory.CreateDirectory(strZip);
             File.WriteAllText(Path.Combine(strZip, "PBZB.xml"), "<XiangMuInfo XiangMuMC='垃圾清运'><BiaoShu><ZBInfo><ZBInfoMx BookMarkName='招标内容' MarkValue='清运' /></ZBInfo>"
-                + "<ZBFileTender><ZBFile FileName='招标文件文字部分' TenderName='招标文件文字部分.pdf' /></ZBFileTender></BiaoShu></XiangMuInfo>");
-            File.WriteAllText(Path.Combine(strZip, "招标文件文字部分.pdf"), "%PDF-z");
+                + "<ZBFileTender><ZBFile FileName='招标文件文字部分' TenderLx='1' TenderName='招标文件文字部分.pdf' /></ZBFileTender></BiaoShu></XiangMuInfo>");
+            TestUtil.WritePdf(Path.Combine(strZip, "招标文件文字部分.pdf"));
             CommonBLL.zipDir(strZip, Path.Combine(strDir, "pydtmp~", "body.zip"));
             XmlDocument env = new XmlDocument();
             env.LoadXml("<?xml version='1.0' encoding='utf-8'?><ZBFile><XiangMuMC displayname='项目名称' /><zipzb action='zipzb' /></ZBFile>");
@@ -146,12 +147,23 @@ namespace ZBTools.Tests
             }
             env.Save(Path.Combine(strDir, "a.nzfz"));
 
+            using (ZBFrm frm = TestUtil.NewFrm())
+            using (TestUtil.Answer(DialogResult.OK))
+            {
+                TestUtil.Get<OpenFileDialog>(frm, "openDlg").FileName = Path.Combine(strDir, "a.nzfz");
+                TestUtil.Call(frm, "btnViewNZFZ_ItemClick", null, null);
+                FrmZBDetail detail = (FrmZBDetail)Application.OpenForms[Application.OpenForms.Count - 1];
+                Assert.Contains("招标文件文字部分.pdf", TestUtil.Get<Control>(detail, "axPDF").Text);
+                detail.Close();
+                TestUtil.Close(frm);
+            }
+
             string strTmp = strDir + "\\tmpZBFile";
             ArrayList arlTitle = new ArrayList(), arlUrl = new ArrayList();
             TBBLL tb = new TBBLL();
             Assert.True(tb.loadZBFile(strTmp, Path.Combine(strDir, "a.nzfz"), ref arlTitle, ref arlUrl));
             Assert.Equal("招标文件文字部分", arlTitle[0]);
-            Assert.Equal("%PDF-z", File.ReadAllText((string)arlUrl[0]));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(strZip, "招标文件文字部分.pdf")), File.ReadAllBytes((string)arlUrl[0]));
             string strJson = tb.GetZBBaseInfoJson(strTmp + "\\ZBFile");
             Assert.Contains("\"XiangMuMC\":\"垃圾清运\"", strJson);
             Assert.Contains("\"招标内容\":\"清运\"", strJson);
@@ -170,20 +182,23 @@ namespace ZBTools.Tests
             Assert.DoesNotContain(strPrj, bll.GetZBProjectSummaryJson());
         }
 
-        // Job 8 (bill): the commercial PDF is the cover, the bill table and the description pages
-        // (what OnMakeQdPDF does before it reloads the page, which Mono's browser has not got).
+        // Job 8 (bill): the commercial PDF is the cover, the bill table and the description pages.
         [Fact]
         public void BillPdfJoinsCoverBillAndDescription()
         {
-            string strTmp = Path.Combine(TestUtil.NewDir(), "pydtmp~");
-            string strQd = Path.Combine(strTmp, "qd");
-            Directory.CreateDirectory(strQd);
-            using (Bitmap bmp = new Bitmap(300, 400))
-                bmp.Save(Path.Combine(strQd, "cover.jpg"), ImageFormat.Jpeg);
-            PDFHelper.Jpg2PDF(Path.Combine(strQd, "cover.jpg"), Path.Combine(strQd, "totaldescription.pdf"));
-            File.WriteAllText(Path.Combine(strQd, "zb.enzf"), "<JingJiBiao Name='报价清单' Total='1200'><Item Xh='1' Name='保洁' Unit='月' Amount='12' Price='100' Total='1200' /></JingJiBiao>");
-            new BILLBLL().GenZBBillPDF(Path.Combine(strQd, "zb.enzf"), Path.Combine(strTmp, "zip\\商务标文件.pdf"), Path.Combine(strQd, "cover.jpg"), Path.Combine(strQd, "totaldescription.pdf"));
-            Assert.Equal(3, new PdfReader(Path.Combine(strTmp, "zip", "商务标文件.pdf")).NumberOfPages);
+            string strDir = TestUtil.NewDir();
+            string strQd = Path.Combine(strDir, "pydtmp~", "qd");
+            using (ZBFrm frm = Open(NewPrj(strDir, "p")))
+            {
+                Directory.CreateDirectory(strQd);
+                using (Bitmap bmp = new Bitmap(300, 400))
+                    bmp.Save(Path.Combine(strQd, "cover.jpg"), ImageFormat.Jpeg);
+                PDFHelper.Jpg2PDF(Path.Combine(strQd, "cover.jpg"), Path.Combine(strQd, "totaldescription.pdf"));
+                File.WriteAllText(Path.Combine(strQd, "zb.enzf"), "<JingJiBiao Name='报价清单' Total='1200'><Item Xh='1' Name='保洁' Unit='月' Amount='12' Price='100' Total='1200' /></JingJiBiao>");
+                TestUtil.CallPastReload(frm, "OnMakeQdPDF", "zip\\商务标文件.pdf");
+                Assert.Equal(3, new PdfReader(Path.Combine(strDir, "pydtmp~", "zip", "商务标文件.pdf")).NumberOfPages);
+                TestUtil.Close(frm);
+            }
         }
 
         // Job 18: the update list is fetched through the system proxy (a one-shot HTTP server on

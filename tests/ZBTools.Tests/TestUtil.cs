@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using iTextSharp.text.pdf;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -99,6 +100,34 @@ namespace ZBTools.Tests
             catch (TargetInvocationException ex) when (ex.InnerException is NullReferenceException && ex.InnerException.TargetSite.Name == strMethod
                 && null == Get<WebBrowser>(frm, "WebMain").Url)
             {
+            }
+        }
+
+        /// <summary>Writes a one-page PDF.</summary>
+        public static void WritePdf(string strPdf)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(strPdf));
+            iTextSharp.text.Document doc = new iTextSharp.text.Document();
+            using (FileStream fs = new FileStream(strPdf, FileMode.Create))
+            {
+                PdfWriter.GetInstance(doc, fs);
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("Letter of guarantee"));
+                doc.Close();
+            }
+        }
+
+        /// <summary>
+        /// Calls a handler that reads every process's name (MarkWordApp, WaitWordApp). Under Mono
+        /// that throws for a process that ends meanwhile (LibreOffice leaves short-lived helpers),
+        /// so the call is tried again.
+        /// </summary>
+        public static object CallPastVanishedProcess(object target, string strMethod, params object[] args)
+        {
+            for (int i = 0; ; i++)
+            {
+                try { return Call(target, strMethod, args); }
+                catch (InvalidOperationException ex) when (i < 5 && ex.Message.Contains("has exited")) { System.Threading.Thread.Sleep(200); }
             }
         }
 
