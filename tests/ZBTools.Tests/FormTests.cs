@@ -143,6 +143,21 @@ namespace ZBTools.Tests
             }
         }
 
+        // Job 14: the key page shows the key's number, unit and valid date. The number is read
+        // through a COM ProgID, which Mono has not got, so here the handler stops there; the unit
+        // and date come from the inserted key.
+        [Fact]
+        public void KeyPageReadsTheInsertedKey()
+        {
+            using (ZBFrm frm = TestUtil.NewFrm())
+            {
+                Assert.Throws<NotImplementedException>(() => TestUtil.Call(frm, "bUpdateLock_ItemClick", null, null));
+                Assert.Equal("南京测试采购代理有限公司", ZBTools.BLL.UsbKeyBLL.GetCertUnitName());
+                Assert.True(DateTime.Parse(ZBTools.BLL.UsbKeyBLL.GetCertValidDate()) > DateTime.Now);
+                TestUtil.Close(frm);
+            }
+        }
+
         /// <summary>
         /// A saved project from the shipped template, opened as the start page opens one.
         /// </summary>
