@@ -18,7 +18,6 @@ namespace DevExpress.XtraBars.Ribbon
         public string Hint { get; set; }
         public Image Image { get; set; }
         public Image HoverImage { get; set; }
-        public object Tag { get; set; }
     }
 
     public class GalleryItemGroup
@@ -30,7 +29,6 @@ namespace DevExpress.XtraBars.Ribbon
 
     public delegate void GalleryItemClickEventHandler(object sender, GalleryItemClickEventArgs e);
     public delegate void InplaceGalleryEventHandler(object sender, InplaceGalleryEventArgs e);
-    public delegate void GalleryItemCustomDrawEventHandler(object sender, GalleryItemCustomDrawEventArgs e);
 
     public class GalleryItemClickEventArgs : EventArgs
     {
@@ -45,11 +43,7 @@ namespace DevExpress.XtraBars.Ribbon
         public InDropDownGallery PopupGallery { get; private set; }
     }
 
-    public class GalleryItemCustomDrawEventArgs : EventArgs
-    {
-        public GalleryItem Item { get; set; }
-        public bool Handled { get; set; }
-    }
+    public class GalleryItemCustomDrawEventArgs : EventArgs { }
 
     public class BaseGallery
     {
@@ -73,8 +67,6 @@ namespace DevExpress.XtraBars.Ribbon
     public class InRibbonGallery : BaseGallery
     {
         public event InplaceGalleryEventHandler InitDropDownGallery;
-        public event GalleryItemCustomDrawEventHandler CustomDrawItemImage;
-        public event GalleryItemCustomDrawEventHandler CustomDrawItemText;
 
         /// <summary>Asks the handlers to set up a drop-down copy of this gallery.</summary>
         public InDropDownGallery CreateDropDownGallery()
@@ -123,7 +115,7 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 GalleryItemGroup copy = new GalleryItemGroup { Caption = g.Caption };
                 foreach (GalleryItem i in g.Items)
-                    copy.Items.Add(new GalleryItem { Caption = i.Caption, Hint = i.Hint, Image = i.Image, HoverImage = i.HoverImage, Tag = i.Tag });
+                    copy.Items.Add(new GalleryItem { Caption = i.Caption, Hint = i.Hint, Image = i.Image, HoverImage = i.HoverImage });
                 Groups.Add(copy);
             }
         }
@@ -160,7 +152,6 @@ namespace DevExpress.XtraBars.Ribbon
         private readonly BarItemLinkCollection links = new BarItemLinkCollection();
         public string Name { get; set; }
         public string Text { get; set; }
-        public bool ShowCaptionButton { get; set; }
         public BarItemLinkCollection ItemLinks { get { return links; } }
     }
 
@@ -172,13 +163,7 @@ namespace DevExpress.XtraBars.Ribbon
         public List<RibbonPageGroup> Groups { get { return groups; } }
     }
 
-    public class RibbonPageCategory : Component
-    {
-        private readonly List<RibbonPage> pages = new List<RibbonPage>();
-        public string Name { get; set; }
-        public string Text { get; set; }
-        public List<RibbonPage> Pages { get { return pages; } }
-    }
+    public class RibbonPageCategory : Component { }
 
     public class ApplicationMenu : PopupMenu
     {
@@ -186,10 +171,7 @@ namespace DevExpress.XtraBars.Ribbon
         public ApplicationMenu(IContainer container) : base(container) { }
     }
 
-    public class RibbonStatusBar : StatusStrip
-    {
-        public RibbonControl Ribbon { get; set; }
-    }
+    public class RibbonStatusBar : StatusStrip { }
 
     /// <summary>The ribbon: an application button that opens the application menu, and a tab per page.</summary>
     public class RibbonControl : Panel, ISupportInitialize
@@ -218,10 +200,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         public List<RibbonPage> Pages { get { return pages; } }
         public BarItems Items { get { return items; } }
-        public List<RibbonPageCategory> PageCategories { get; } = new List<RibbonPageCategory>();
         public PopupMenu ApplicationButtonDropDownControl { get; set; }
         public Image ApplicationIcon { get; set; }
-        public RibbonStatusBar StatusBar { get; set; }
 
         public RibbonPage SelectedPage
         {

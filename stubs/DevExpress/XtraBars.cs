@@ -27,11 +27,7 @@ namespace DevExpress.XtraBars
         internal readonly List<Control> Views = new List<Control>();
 
         public string Name { get; set; }
-        public int Id { get; set; }
         public object Tag { get; set; }
-        public string Hint { get; set; }
-        public Image Glyph { get; set; }
-        public Image LargeGlyph { get; set; }
         public event ItemClickEventHandler ItemClick;
 
         public string Caption
@@ -76,9 +72,13 @@ namespace DevExpress.XtraBars
     }
 
     public class BarButtonItem : BarItem { }
+
+    // Types the code only declares.
     public class BarLargeButtonItem : BarButtonItem { }
     public class BarStaticItem : BarItem { }
     public class BarEditItem : BarItem { }
+    public class BarButtonGroup : BarItem { }
+    public class PopupControlContainer : Panel { }
 
     public class BarCheckItem : BarItem
     {
@@ -139,17 +139,6 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarButtonGroup : BarSubItem
-    {
-        internal override Control CreateView()
-        {
-            FlowLayoutPanel p = new FlowLayoutPanel();
-            p.AutoSize = true;
-            foreach (BarItemLink link in ItemLinks) p.Controls.Add(link.Item.CreateView());
-            return p;
-        }
-    }
-
     public class BarItems : List<BarItem>
     {
         public BarCheckItem CreateCheckItem(string caption, bool check)
@@ -177,11 +166,6 @@ namespace DevExpress.XtraBars
             links.FillMenu(menu.Items);
             menu.Show(owner, p);
         }
-    }
-
-    public class PopupControlContainer : Panel
-    {
-        public RibbonControl Ribbon { get; set; }
     }
 
     /// <summary>A ribbon item that shows a gallery of image items.</summary>

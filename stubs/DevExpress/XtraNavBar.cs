@@ -20,7 +20,6 @@ namespace DevExpress.XtraNavBar
     {
         public bool UseFont { get; set; }
         public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
     }
 
     public class AppearanceObject
@@ -28,7 +27,6 @@ namespace DevExpress.XtraNavBar
         private readonly AppearanceOptions options = new AppearanceOptions();
         public Font Font { get; set; }
         public Color ForeColor { get; set; }
-        public Color BackColor { get; set; }
         public AppearanceOptions Options { get { return options; } }
     }
 
