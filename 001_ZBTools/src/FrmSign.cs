@@ -131,7 +131,7 @@ namespace ZBTools
 
         /// <summary>
         /// A red ring with a star, the unit name along the upper arc with each character facing
-        /// outwards. Without a CJK font the ring and star carry a Latin mark instead.
+        /// outwards (in the built-in Chinese font, as the bill PDF uses).
         /// </summary>
         private static PdfAppearance DrawSeal(PdfWriter writer, string strUnitName)
         {
@@ -155,42 +155,18 @@ namespace ZBTools
             app.ClosePath();
             app.Fill();
 
-            BaseFont bf = GetSealFont();
             app.BeginText();
-            if (null != bf)
+            app.SetFontAndSize(BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED), 13f);
+            int n = strUnitName.Length;
+            double dSpan = Math.Min(240.0, 22.0 * (n - 1));
+            for (int i = 0; i < n; i++)
             {
-                app.SetFontAndSize(bf, 13f);
-                int n = strUnitName.Length;
-                double dSpan = Math.Min(240.0, 22.0 * (n - 1));
-                for (int i = 0; i < n; i++)
-                {
-                    double dDeg = 90 + dSpan / 2 - (n > 1 ? i * dSpan / (n - 1) : dSpan / 2);
-                    double dRad = dDeg * Math.PI / 180;
-                    app.ShowTextAligned(Element.ALIGN_CENTER, strUnitName[i].ToString(), c + (float)(40 * Math.Cos(dRad)), c + (float)(40 * Math.Sin(dRad)), (float)(dDeg - 90));
-                }
-            }
-            else
-            {
-                app.SetFontAndSize(BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.WINANSI, BaseFont.NOT_EMBEDDED), 12f);
-                app.ShowTextAligned(Element.ALIGN_CENTER, "SEAL", c, c - 38, 0);
+                double dDeg = 90 + dSpan / 2 - (n > 1 ? i * dSpan / (n - 1) : dSpan / 2);
+                double dRad = dDeg * Math.PI / 180;
+                app.ShowTextAligned(Element.ALIGN_CENTER, strUnitName[i].ToString(), c + (float)(40 * Math.Cos(dRad)), c + (float)(40 * Math.Sin(dRad)), (float)(dDeg - 90));
             }
             app.EndText();
             return app;
-        }
-
-        /// <summary>
-        /// WenQuanYi Zen Hei, looked up under the system's font folders; null when it isn't there.
-        /// </summary>
-        private static BaseFont GetSealFont()
-        {
-            string[] arrDir = { Environment.GetFolderPath(Environment.SpecialFolder.Fonts), "/usr/share/fonts", "/usr/local/share/fonts" };
-            foreach (string strDir in arrDir)
-            {
-                if (string.IsNullOrEmpty(strDir) || !Directory.Exists(strDir)) continue;
-                string[] arrFile = Directory.GetFiles(strDir, "wqy-zenhei.ttc", SearchOption.AllDirectories);
-                if (arrFile.Length > 0) return BaseFont.CreateFont(arrFile[0] + ",0", BaseFont.IDENTITY_H, BaseFont.EMBEDDED);
-            }
-            return null;
         }
     }
 }
