@@ -21,7 +21,6 @@ namespace ZBTools
             this.colError = new System.Windows.Forms.ColumnHeader();
             this.panelButtons = new DevExpress.XtraEditors.PanelControl();
             this.btnOpen = new DevExpress.XtraEditors.SimpleButton();
-            this.btnRecheck = new DevExpress.XtraEditors.SimpleButton();
             this.btnClose = new DevExpress.XtraEditors.SimpleButton();
             this.panelButtons.SuspendLayout();
             this.SuspendLayout();
@@ -67,7 +66,6 @@ namespace ZBTools
             // panelButtons
             // 
             this.panelButtons.Controls.Add(this.btnOpen);
-            this.panelButtons.Controls.Add(this.btnRecheck);
             this.panelButtons.Controls.Add(this.btnClose);
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelButtons.Location = new System.Drawing.Point(0, 282);
@@ -83,15 +81,6 @@ namespace ZBTools
             this.btnOpen.TabIndex = 0;
             this.btnOpen.Text = "打开页面";
             this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
-            // 
-            // btnRecheck
-            // 
-            this.btnRecheck.Location = new System.Drawing.Point(160, 8);
-            this.btnRecheck.Name = "btnRecheck";
-            this.btnRecheck.Size = new System.Drawing.Size(90, 24);
-            this.btnRecheck.TabIndex = 1;
-            this.btnRecheck.Text = "重新检查";
-            this.btnRecheck.Click += new System.EventHandler(this.btnRecheck_Click);
             // 
             // btnClose
             // 
@@ -128,7 +117,6 @@ namespace ZBTools
         private System.Windows.Forms.ColumnHeader colError;
         private DevExpress.XtraEditors.PanelControl panelButtons;
         private DevExpress.XtraEditors.SimpleButton btnOpen;
-        private DevExpress.XtraEditors.SimpleButton btnRecheck;
         private DevExpress.XtraEditors.SimpleButton btnClose;
     }
 }

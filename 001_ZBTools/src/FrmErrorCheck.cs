@@ -65,11 +65,6 @@ namespace ZBTools
             OpenSelectedPage();
         }
 
-        private void btnRecheck_Click(object sender, EventArgs e)
-        {
-            CheckPages();
-        }
-
         private void btnClose_Click(object sender, EventArgs e)
         {
             this.Hide();
