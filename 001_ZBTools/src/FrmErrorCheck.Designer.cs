@@ -19,10 +19,6 @@ namespace ZBTools
             this.lvPages = new System.Windows.Forms.ListView();
             this.colName = new System.Windows.Forms.ColumnHeader();
             this.colError = new System.Windows.Forms.ColumnHeader();
-            this.panelButtons = new DevExpress.XtraEditors.PanelControl();
-            this.btnOpen = new DevExpress.XtraEditors.SimpleButton();
-            this.btnClose = new DevExpress.XtraEditors.SimpleButton();
-            this.panelButtons.SuspendLayout();
             this.SuspendLayout();
             // 
             // lblResult
@@ -63,41 +59,12 @@ namespace ZBTools
             this.colError.Text = "错误数";
             this.colError.Width = 80;
             // 
-            // panelButtons
-            // 
-            this.panelButtons.Controls.Add(this.btnOpen);
-            this.panelButtons.Controls.Add(this.btnClose);
-            this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panelButtons.Location = new System.Drawing.Point(0, 282);
-            this.panelButtons.Name = "panelButtons";
-            this.panelButtons.Size = new System.Drawing.Size(384, 40);
-            this.panelButtons.TabIndex = 2;
-            // 
-            // btnOpen
-            // 
-            this.btnOpen.Location = new System.Drawing.Point(60, 8);
-            this.btnOpen.Name = "btnOpen";
-            this.btnOpen.Size = new System.Drawing.Size(90, 24);
-            this.btnOpen.TabIndex = 0;
-            this.btnOpen.Text = "打开页面";
-            this.btnOpen.Click += new System.EventHandler(this.btnOpen_Click);
-            // 
-            // btnClose
-            // 
-            this.btnClose.Location = new System.Drawing.Point(260, 8);
-            this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(90, 24);
-            this.btnClose.TabIndex = 2;
-            this.btnClose.Text = "关闭";
-            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
-            // 
             // FrmErrorCheck
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.ClientSize = new System.Drawing.Size(384, 322);
             this.Controls.Add(this.lvPages);
             this.Controls.Add(this.lblResult);
-            this.Controls.Add(this.panelButtons);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrmErrorCheck";
@@ -106,7 +73,6 @@ namespace ZBTools
             this.Text = "检查错误";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmErrorCheck_FormClosing);
             this.VisibleChanged += new System.EventHandler(this.FrmErrorCheck_VisibleChanged);
-            this.panelButtons.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -115,8 +81,5 @@ namespace ZBTools
         private System.Windows.Forms.ListView lvPages;
         private System.Windows.Forms.ColumnHeader colName;
         private System.Windows.Forms.ColumnHeader colError;
-        private DevExpress.XtraEditors.PanelControl panelButtons;
-        private DevExpress.XtraEditors.SimpleButton btnOpen;
-        private DevExpress.XtraEditors.SimpleButton btnClose;
     }
 }

@@ -46,28 +46,12 @@ namespace ZBTools
             {
                 lblResult.Text = "没有发现错误。";
             }
-            btnOpen.Enabled = lvPages.Items.Count > 0;
-        }
-
-        private void OpenSelectedPage()
-        {
-            if (null == g_FrmZB || lvPages.SelectedItems.Count <= 0) return;
-            g_FrmZB.OnValidatePage(lvPages.SelectedItems[0].Tag.ToString());
         }
 
         private void lvPages_DoubleClick(object sender, EventArgs e)
         {
-            OpenSelectedPage();
-        }
-
-        private void btnOpen_Click(object sender, EventArgs e)
-        {
-            OpenSelectedPage();
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            this.Hide();
+            if (null == g_FrmZB || lvPages.SelectedItems.Count <= 0) return;
+            g_FrmZB.OnValidatePage(lvPages.SelectedItems[0].Tag.ToString());
         }
 
         private void FrmErrorCheck_VisibleChanged(object sender, EventArgs e)

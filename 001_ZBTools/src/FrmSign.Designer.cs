@@ -19,7 +19,6 @@ namespace ZBTools
             this.panelButtons = new DevExpress.XtraEditors.PanelControl();
             this.lblSign = new DevExpress.XtraEditors.LabelControl();
             this.btnSign = new DevExpress.XtraEditors.SimpleButton();
-            this.btnClose = new DevExpress.XtraEditors.SimpleButton();
             ((System.ComponentModel.ISupportInitialize)(this.axPDF)).BeginInit();
             this.panelButtons.SuspendLayout();
             this.SuspendLayout();
@@ -38,7 +37,6 @@ namespace ZBTools
             // 
             this.panelButtons.Controls.Add(this.lblSign);
             this.panelButtons.Controls.Add(this.btnSign);
-            this.panelButtons.Controls.Add(this.btnClose);
             this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelButtons.Location = new System.Drawing.Point(0, 520);
             this.panelButtons.Name = "panelButtons";
@@ -57,27 +55,16 @@ namespace ZBTools
             // btnSign
             // 
             this.btnSign.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnSign.Location = new System.Drawing.Point(580, 9);
+            this.btnSign.Location = new System.Drawing.Point(680, 9);
             this.btnSign.Name = "btnSign";
             this.btnSign.Size = new System.Drawing.Size(90, 24);
             this.btnSign.TabIndex = 1;
             this.btnSign.Text = "签章";
             this.btnSign.Click += new System.EventHandler(this.btnSign_Click);
             // 
-            // btnClose
-            // 
-            this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnClose.Location = new System.Drawing.Point(680, 9);
-            this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(90, 24);
-            this.btnClose.TabIndex = 2;
-            this.btnClose.Text = "关闭";
-            // 
             // FrmSign
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
-            this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(784, 562);
             this.Controls.Add(this.axPDF);
             this.Controls.Add(this.panelButtons);
@@ -96,6 +83,5 @@ namespace ZBTools
         private DevExpress.XtraEditors.PanelControl panelButtons;
         private DevExpress.XtraEditors.LabelControl lblSign;
         private DevExpress.XtraEditors.SimpleButton btnSign;
-        private DevExpress.XtraEditors.SimpleButton btnClose;
     }
 }

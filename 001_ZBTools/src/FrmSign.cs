@@ -16,8 +16,8 @@ namespace ZBTools
     /// </summary>
     public partial class FrmSign : XtraForm
     {
-        private const string SealPrefix = "ZBSeal";
-        private const float SealSize = 120f;
+        private const string g_strSealPrefix = "ZBSeal";
+        private const float g_fSealSize = 120f;
 
         private string g_strPdf = string.Empty;
         private bool g_bViewOnly = false;
@@ -63,7 +63,7 @@ namespace ZBTools
                     PdfDictionary annot = arrAnnot.GetAsDict(j);
                     if (null == annot || !PdfName.Stamp.Equals(annot.GetAsName(PdfName.Subtype))) continue;
                     PdfString strName = annot.GetAsString(PdfName.Nm);
-                    if (null != strName && strName.ToUnicodeString().StartsWith(SealPrefix)) nCount++;
+                    if (null != strName && strName.ToUnicodeString().StartsWith(g_strSealPrefix)) nCount++;
                 }
             }
             return nCount;
@@ -112,13 +112,13 @@ namespace ZBTools
             int nSeal = CountSeals(reader);
             int nPage = reader.NumberOfPages;
             Rectangle rcPage = reader.GetCropBox(nPage);
-            float x = rcPage.Right - 36 - SealSize - (nSeal % 4) * (SealSize + 10);
-            float y = rcPage.Bottom + 36 + (nSeal / 4) * (SealSize + 10);
+            float fX = rcPage.Right - 36 - g_fSealSize - (nSeal % 4) * (g_fSealSize + 10);
+            float fY = rcPage.Bottom + 36 + (nSeal / 4) * (g_fSealSize + 10);
             using (MemoryStream ms = new MemoryStream())
             {
                 PdfStamper stamper = new PdfStamper(reader, ms);
-                PdfAnnotation annot = PdfAnnotation.CreateStamp(stamper.Writer, new Rectangle(x, y, x + SealSize, y + SealSize), strCertSign, SealPrefix);
-                annot.Put(PdfName.Nm, new PdfString(SealPrefix + (nSeal + 1)));
+                PdfAnnotation annot = PdfAnnotation.CreateStamp(stamper.Writer, new Rectangle(fX, fY, fX + g_fSealSize, fY + g_fSealSize), strCertSign, g_strSealPrefix);
+                annot.Put(PdfName.Nm, new PdfString(g_strSealPrefix + (nSeal + 1)));
                 annot.Put(PdfName.T, new PdfString(strUnitName, PdfObject.TEXT_UNICODE));
                 annot.Flags = PdfAnnotation.FLAGS_PRINT | PdfAnnotation.FLAGS_LOCKED;
                 annot.SetAppearance(PdfName.N, DrawSeal(stamper.Writer, strUnitName));
@@ -130,41 +130,21 @@ namespace ZBTools
         }
 
         /// <summary>
-        /// A red ring with a star, the unit name along the upper arc with each character facing
-        /// outwards (in the built-in Chinese font, as the bill PDF uses).
+        /// A red ring with the unit name across its middle (in the built-in Chinese font, as the
+        /// bill PDF uses).
         /// </summary>
         private static PdfAppearance DrawSeal(PdfWriter writer, string strUnitName)
         {
-            float c = SealSize / 2;
-            PdfAppearance app = PdfAppearance.CreateAppearance(writer, SealSize, SealSize);
-            BaseColor red = new BaseColor(220, 0, 0);
-            app.SetColorStroke(red);
-            app.SetColorFill(red);
+            float fCenter = g_fSealSize / 2;
+            PdfAppearance app = PdfAppearance.CreateAppearance(writer, g_fSealSize, g_fSealSize);
+            app.SetColorStroke(new BaseColor(220, 0, 0));
+            app.SetColorFill(new BaseColor(220, 0, 0));
             app.SetLineWidth(3f);
-            app.Circle(c, c, c - 3);
+            app.Circle(fCenter, fCenter, fCenter - 3);
             app.Stroke();
-            for (int i = 0; i < 10; i++)
-            {
-                double dAngle = Math.PI / 2 + i * Math.PI / 5;
-                float r = (i % 2 == 0) ? 18f : 7f;
-                float px = c + (float)(r * Math.Cos(dAngle));
-                float py = c + (float)(r * Math.Sin(dAngle));
-                if (i == 0) app.MoveTo(px, py);
-                else app.LineTo(px, py);
-            }
-            app.ClosePath();
-            app.Fill();
-
             app.BeginText();
-            app.SetFontAndSize(BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED), 13f);
-            int n = strUnitName.Length;
-            double dSpan = Math.Min(240.0, 22.0 * (n - 1));
-            for (int i = 0; i < n; i++)
-            {
-                double dDeg = 90 + dSpan / 2 - (n > 1 ? i * dSpan / (n - 1) : dSpan / 2);
-                double dRad = dDeg * Math.PI / 180;
-                app.ShowTextAligned(Element.ALIGN_CENTER, strUnitName[i].ToString(), c + (float)(40 * Math.Cos(dRad)), c + (float)(40 * Math.Sin(dRad)), (float)(dDeg - 90));
-            }
+            app.SetFontAndSize(BaseFont.CreateFont("STSong-Light", "UniGB-UCS2-H", BaseFont.NOT_EMBEDDED), 8f);
+            app.ShowTextAligned(Element.ALIGN_CENTER, strUnitName, fCenter, fCenter - 4, 0);
             app.EndText();
             return app;
         }

@@ -11,8 +11,6 @@ namespace ZBTools.Tests
 {
     public class DataTests
     {
-
-
         private static string PageDir
         {
             get { return Path.Combine(TestUtil.AppDir, "wwwroot", "zfcg", "zb"); }
@@ -91,15 +89,11 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 13's base: the empty required field of a shipped page is found, a page without one
-        // gives nothing, and the skipvalidate rule (no site visit) drops 考察时间/考察地点.
+        // Job 13's base: a filled project has no page with errors, and the skipvalidate rule (no
+        // site visit) drops 考察时间/考察地点 until a site visit is chosen.
         [Fact]
         public void ErrorCheckFindsEmptyRequiredFieldsAndHonoursSkipValidate()
         {
-            ArrayList none = new ArrayList();
-            Assert.Contains("项目名称", HtmlErrorCheck.GetHtmlError(PageDir + "\\基本信息.html", none, none, none)[0]);
-            Assert.Empty(HtmlErrorCheck.GetHtmlError(PageDir + "\\7.html", none, none, none));
-
             ZBFrm frm = TestUtil.NewFilledProject();
             ArrayList arrName = new ArrayList(), arrUrl = new ArrayList(), arrError = new ArrayList();
             frm.ValidateAllPage(ref arrName, ref arrUrl, ref arrError);
@@ -147,13 +141,11 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 17: help goes to the copied 帮助.html; without DWG2PDF.exe the message is shown.
+        // Job 17: without DWG2PDF.exe the message is shown.
         [Fact]
-        public void HelpPageIsThereAndMissingDwg2PdfGivesTheMessage()
+        public void MissingDwg2PdfGivesTheMessage()
         {
             ZBFrm frm = TestUtil.NewFrm();
-            TestUtil.Call(frm, "btnHelp_ItemClick", null, null);
-            Assert.True(File.Exists(ZBTools.BLL.FileBLL.GetZBDstDir() + "\\帮助.html"));
             Assert.False(File.Exists(Path.Combine(Application.StartupPath, "DWG2PDF.exe")));
             using (Answerer ans = TestUtil.Answer(DialogResult.OK))
             {

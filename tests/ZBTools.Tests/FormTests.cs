@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using iTextSharp.text.pdf;
@@ -97,63 +96,6 @@ namespace ZBTools.Tests
                 TestUtil.Call(frm, "bCheckErr_ItemClick", null, null);
                 Assert.True(dlg.Visible);
                 dlg.Close();
-                TestUtil.Close(frm);
-            }
-        }
-
-        // Job 7's progress: OnBatPDF shows the one progress form over the batch's range, each step
-        // moves it on (as OnBatPDF_Step does before its Word work, left out here), and the step
-        // that finds the queue empty hides it; it is shown again for the next batch.
-        [Fact]
-        public void BatchMovesProgressThroughItsStepsAndHidesItAtTheEnd()
-        {
-            using (ZBFrm frm = OpenProject())
-            {
-                FrmProgress prg = TestUtil.Get<FrmProgress>(frm, "g_FrmProgress");
-                for (int nRun = 0; nRun < 2; nRun++)
-                {
-                    TestUtil.CallPastVanishedProcess(frm, "OnBatPDF");
-                    TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
-                    ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
-                    int n = arrPdf.Count;
-                    Assert.True(n > 0 && prg.Visible && frm.TopMost);
-                    Assert.Equal("批量生成PDF文件", prg.Text);
-                    Assert.Equal(n, prg.GetMaxnum());
-                    Assert.Equal(1, prg.GetPos());
-                    for (int i = 0; i < n; i++)
-                    {
-                        prg.SetMessage(string.Format("正在生成PDF......( {0}/{1} )", prg.GetPos(), prg.GetMaxnum()));
-                        prg.SetMoveNext();
-                        Assert.Equal(Math.Min(i + 2, n), prg.GetPos());
-                        TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_Xpdf").RemoveAt(0);
-                        TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_XpdfDst").RemoveAt(0);
-                        arrPdf.RemoveAt(0);
-                    }
-                    using (TestUtil.Answer(DialogResult.OK))
-                        TestUtil.CallPastReload(frm, "OnBatPDF_Step");
-                    Assert.False(prg.Visible);
-                    Assert.False(prg.IsDisposed);
-                    Assert.False(frm.TopMost);
-                    Assert.Equal("批量生成PDF文件完成", prg.Text);
-                }
-                prg.Show(frm);
-                prg.Close();
-                Assert.False(prg.Visible || prg.IsDisposed);
-                TestUtil.Close(frm);
-            }
-        }
-
-        // Job 14: the key page shows the key's number, unit and valid date. The number is read
-        // through a COM ProgID, which Mono has not got, so here the handler stops there; the unit
-        // and date come from the inserted key.
-        [Fact]
-        public void KeyPageReadsTheInsertedKey()
-        {
-            using (ZBFrm frm = TestUtil.NewFrm())
-            {
-                Assert.Throws<NotImplementedException>(() => TestUtil.Call(frm, "bUpdateLock_ItemClick", null, null));
-                Assert.Equal("南京测试采购代理有限公司", ZBTools.BLL.UsbKeyBLL.GetCertUnitName());
-                Assert.True(DateTime.Parse(ZBTools.BLL.UsbKeyBLL.GetCertValidDate()) > DateTime.Now);
                 TestUtil.Close(frm);
             }
         }

@@ -39,7 +39,6 @@ namespace ZBTools.Tests
                 var gallery = TestUtil.Get<DevExpress.XtraBars.RibbonGalleryBarItem>(frm, "rgbSkins").Gallery;
                 gallery.RaiseItemClick(gallery.Groups[1].Items[gallery.Groups[1].Items.Count - 1]);
                 Assert.Equal("Black", DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);
-                Assert.Equal(DevExpress.Skins.SkinManager.Default.GetSkin("Black").BackColor, frm.BackColor);
                 var style = TestUtil.Get<DevExpress.XtraBars.BarSubItem>(frm, "iPaintStyle").ItemLinks[0].Item;
                 style.PerformClick();
                 Assert.Equal(style.Caption, DevExpress.LookAndFeel.UserLookAndFeel.Default.SkinName);

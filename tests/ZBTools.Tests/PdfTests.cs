@@ -9,16 +9,6 @@ namespace ZBTools.Tests
 {
     public class PdfTests
     {
-        /// <summary>A filled new project, saved through the save dialog as a user saves it.</summary>
-        private static ZBFrm SavedProject()
-        {
-            ZBFrm frm = TestUtil.NewFilledProject();
-            TestUtil.Set(frm, "g_strPrjPath", string.Empty);
-            TestUtil.Get<SaveFileDialog>(frm, "saveDlg").FileName = Path.Combine(TestUtil.NewDir(), "pdf.yzf");
-            using (TestUtil.Answer(DialogResult.Yes)) TestUtil.Call(frm, "bSave_ItemClick", null, null);
-            return frm;
-        }
-
         private static void AssertPdf(string strFile)
         {
             Assert.True(File.Exists(strFile), strFile);
@@ -26,11 +16,12 @@ namespace ZBTools.Tests
         }
 
         // Job 7: one PDF, then all PDFs: each chosen Word template is filled and turned into its PDF
-        // under the working folder's zip.
+        // under the working folder's zip; the progress form is shown over the batch's range and
+        // moves on with each step.
         [Fact]
         public void MakeOnePdfThenAllPdfs()
         {
-            ZBFrm frm = SavedProject();
+            ZBFrm frm = TestUtil.SavedProject();
             string strZip = Path.Combine((string)TestUtil.Call(frm, "GetProjectDir"), "zip");
             TestUtil.CallPastReload(frm, "OnMakePDF", "保证金委托书.pdf");
             AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));
@@ -39,13 +30,21 @@ namespace ZBTools.Tests
             TestUtil.Get<Timer>(frm, "m_TimerPDF").Enabled = false;
             ArrayList arrPdf = TestUtil.Get<ArrayList>(frm, "g_ArrBatPDF_PDF");
             Assert.False(File.Exists(Path.Combine(strZip, "保证金委托书.pdf")));
+            FrmProgress prg = TestUtil.Get<FrmProgress>(frm, "g_FrmProgress");
+            Assert.True(prg.Visible);
+            Assert.Equal(arrPdf.Count, prg.GetMaxnum());
+            Assert.Equal(1, prg.GetPos());
             // The steps the timer would run, up to the commercial PDF (built from the bill, not Word).
             while (arrPdf.Count > 0 && arrPdf[0].ToString().IndexOf("商务标文件") < 0)
+            {
+                int nPos = prg.GetPos();
                 TestUtil.CallPastVanishedProcess(frm, "OnBatPDF_Step");
+                Assert.Equal(nPos + 1, prg.GetPos());
+            }
             AssertPdf(Path.Combine(strZip, "评标办法细则部分.pdf"));
             AssertPdf(Path.Combine(strZip, "招标文件文字部分.pdf"));
             AssertPdf(Path.Combine(strZip, "保证金委托书.pdf"));
-            TestUtil.Get<FrmProgress>(frm, "g_FrmProgress").Hide();
+            prg.Hide();
             TestUtil.Close(frm);
         }
 
@@ -54,7 +53,7 @@ namespace ZBTools.Tests
         [Fact]
         public void UploadJpgAndWordThenDelete()
         {
-            ZBFrm frm = SavedProject();
+            ZBFrm frm = TestUtil.SavedProject();
             string strDir = (string)TestUtil.Call(frm, "GetProjectDir");
             string strJpg = Path.Combine(TestUtil.NewDir(), "封面.jpg");
             using (Bitmap bmp = new Bitmap(60, 80)) bmp.Save(strJpg, ImageFormat.Jpeg);

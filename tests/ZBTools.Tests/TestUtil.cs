@@ -79,6 +79,16 @@ namespace ZBTools.Tests
             return frm;
         }
 
+        /// <summary>A filled new project, saved through the save dialog as a user saves it.</summary>
+        public static ZBFrm SavedProject()
+        {
+            ZBFrm frm = NewFilledProject();
+            Set(frm, "g_strPrjPath", string.Empty);
+            Get<SaveFileDialog>(frm, "saveDlg").FileName = Path.Combine(NewDir(), "pdf.yzf");
+            using (Answer(DialogResult.Yes)) Call(frm, "bSave_ItemClick", null, null);
+            return frm;
+        }
+
         /// <summary>Closes the window without the save question.</summary>
         public static void Close(ZBFrm frm)
         {

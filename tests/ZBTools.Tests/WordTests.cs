@@ -56,27 +56,35 @@ namespace ZBTools.Tests
             return doc.MainDocumentPart.Document.Body;
         }
 
-        // Job 11: the tender text filled with the project's values (the scoring chapter put in);
-        // in a clarification round the changed value comes out red.
+        // Job 11: bExportToWord saves the tender text filled with the project's values (the scoring
+        // chapter put in) where the save dialog says; in a clarification round the changed value
+        // comes out red.
         [Fact]
         public void ExportToWordFillsTheTenderTextAndMarksChangesRed()
         {
+            ZBFrm frm = TestUtil.SavedProject();
             string strDir = TestUtil.NewDir();
-            ArrayList names;
-            ArrayList values = Values(out names);
-            string strDoc = Path.Combine(strDir, "ZBWJ_ZHF.docx");
-            Run("YDWord", "GetZBDocFile", Template("ZBWJ_ZHF.docx"), strDoc, names, values);
-            using (WordprocessingDocument doc = WordprocessingDocument.Open(strDoc, false))
+            string strExport = Path.Combine(strDir, "招标文件.docx");
+            TestUtil.Get<System.Windows.Forms.SaveFileDialog>(frm, "saveDlg").FileName = strExport;
+            using (Answerer ans = TestUtil.Answer(System.Windows.Forms.DialogResult.OK))
+            {
+                TestUtil.Call(frm, "bExportToWord_ItemClick", null, null);
+                Assert.Equal(1, ans.Count);
+            }
+            TestUtil.Close(frm);
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(strExport, false))
             {
                 string strText = Body(doc).InnerText;
-                Assert.Contains("城东街道保洁服务", strText);
-                Assert.Contains("NJ-2025-07", strText);
-                Assert.Contains("2025年3月10日9时30分", strText);
-                Assert.Contains("类似业绩", strText);
+                Assert.Contains("城西街道物业服务", strText);
+                Assert.Contains("NJ-2025-09", strText);
+                Assert.Contains("2025年4月22日9时30分", strText);
+                Assert.Contains("方案", strText);
                 Assert.DoesNotContain("{项目名称}", strText);
                 Assert.DoesNotContain("[CHAPT3REPLACE]", strText);
             }
 
+            ArrayList names;
+            ArrayList values = Values(out names);
             values[0] = "城东街道保洁服务（二期）";
             ArrayList dyNames = new ArrayList { "项目名称" };
             ArrayList dyOld = new ArrayList { "城东街道保洁服务" };

@@ -35,7 +35,7 @@ namespace ZBTools.BLL
                 PdfWriter writer = PdfWriter.GetInstance(document, fs);
                 document.Open();
 
-                //封面，同 PDFHelper.Jpg2PDF
+                //封面
                 using (FileStream fImage = new FileStream(strCover, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     Image image = Image.GetInstance(fImage);

@@ -298,7 +298,7 @@ namespace ZBTools.BLL
         }
 
         /// <summary>
-        /// 下载文件：fetches the URL into the file (through the system's web proxy, if one is set).
+        /// 下载文件
         /// </summary>
         public static void Download(string strUrl, string strFile)
         {
