@@ -27,11 +27,6 @@ namespace Aspose.Words
             m_Doc = this;
         }
 
-        public override NodeType NodeType
-        {
-            get { return NodeType.Document; }
-        }
-
         public Section[] Sections
         {
             get { return new Section[] { new Section(m_Package.MainDocumentPart.Document.Body, this) }; }

@@ -8,7 +8,7 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Aspose.Words
 {
-    public enum NodeType { Any, Document, Section, Body, Paragraph, Run, Table, Row, Cell }
+    public enum NodeType { Any, Paragraph, Table }
 
     public class Node
     {
@@ -31,7 +31,6 @@ namespace Aspose.Words
             if (element is W.Document) return doc;
             if (element is W.Body) return new Body(element, doc);
             if (element is W.Paragraph) return new Paragraph(element, doc);
-            if (element is W.Run) return new Run(element, doc);
             if (element is W.Table) return new Tables.Table(element, doc);
             if (element is W.TableRow) return new Tables.Row(element, doc);
             if (element is W.TableCell) return new Tables.Cell(element, doc);
@@ -121,11 +120,6 @@ namespace Aspose.Words
         internal Body(OpenXmlElement element, Document doc) : base(element, doc)
         {
         }
-
-        public override NodeType NodeType
-        {
-            get { return NodeType.Body; }
-        }
     }
 
     // A .docx body is taken as one section.
@@ -133,11 +127,6 @@ namespace Aspose.Words
     {
         internal Section(OpenXmlElement body, Document doc) : base(body, doc)
         {
-        }
-
-        public override NodeType NodeType
-        {
-            get { return NodeType.Section; }
         }
 
         public Body Body
@@ -161,18 +150,6 @@ namespace Aspose.Words
         public bool IsEndOfSection
         {
             get { return m_Element.Parent is W.Body && m_Element.ElementsAfter().All(e => e is W.SectionProperties); }
-        }
-    }
-
-    public class Run : Node
-    {
-        internal Run(OpenXmlElement element, Document doc) : base(element, doc)
-        {
-        }
-
-        public override NodeType NodeType
-        {
-            get { return NodeType.Run; }
         }
     }
 }
@@ -244,11 +221,6 @@ namespace Aspose.Words.Tables
         {
         }
 
-        public override NodeType NodeType
-        {
-            get { return NodeType.Row; }
-        }
-
         public Cell[] Cells
         {
             get { return m_Element.Elements<W.TableCell>().Select(c => new Cell(c, m_Doc)).ToArray(); }
@@ -259,11 +231,6 @@ namespace Aspose.Words.Tables
     {
         internal Cell(OpenXmlElement element, Document doc) : base(element, doc)
         {
-        }
-
-        public override NodeType NodeType
-        {
-            get { return NodeType.Cell; }
         }
     }
 }

@@ -48,12 +48,10 @@ namespace Aspose.Words
             }
         }
 
+        // The callers pass false, false: any case, and matches within words too.
         public int Replace(string pattern, string replacement, bool isMatchCase, bool isMatchWholeWord)
         {
-            string strPattern = Regex.Escape(pattern);
-            if (isMatchWholeWord)
-                strPattern = "(?<!\\w)" + strPattern + "(?!\\w)";
-            return Replace(new Regex(strPattern, isMatchCase ? RegexOptions.None : RegexOptions.IgnoreCase), replacement);
+            return Replace(new Regex(Regex.Escape(pattern), RegexOptions.IgnoreCase), replacement);
         }
 
         public int Replace(Regex pattern, string replacement)

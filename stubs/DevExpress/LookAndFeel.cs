@@ -132,7 +132,6 @@ namespace DevExpress.LookAndFeel
 
     public class DefaultLookAndFeel : Component
     {
-        public DefaultLookAndFeel() { }
         public DefaultLookAndFeel(IContainer container) { container.Add(this); }
         public UserLookAndFeel LookAndFeel { get { return UserLookAndFeel.Default; } }
     }
@@ -140,9 +139,5 @@ namespace DevExpress.LookAndFeel
 
 namespace DevExpress.Utils
 {
-    public class ImageCollection : Component
-    {
-        public ImageCollection() { }
-        public ImageCollection(IContainer container) { container.Add(this); }
-    }
+    public class ImageCollection : Component { }
 }

@@ -32,8 +32,7 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class GalleryItemClickEventArgs : EventArgs
     {
-        public GalleryItemClickEventArgs(BaseGallery gallery, GalleryItem item) { Gallery = gallery; Item = item; }
-        public BaseGallery Gallery { get; private set; }
+        public GalleryItemClickEventArgs(GalleryItem item) { Item = item; }
         public GalleryItem Item { get; private set; }
     }
 
@@ -59,7 +58,7 @@ namespace DevExpress.XtraBars.Ribbon
 
         public void RaiseItemClick(GalleryItem item)
         {
-            if (ItemClick != null) ItemClick(this, new GalleryItemClickEventArgs(this, item));
+            if (ItemClick != null) ItemClick(this, new GalleryItemClickEventArgs(item));
         }
     }
 
@@ -167,7 +166,6 @@ namespace DevExpress.XtraBars.Ribbon
 
     public class ApplicationMenu : PopupMenu
     {
-        public ApplicationMenu() { }
         public ApplicationMenu(IContainer container) : base(container) { }
     }
 
@@ -180,7 +178,6 @@ namespace DevExpress.XtraBars.Ribbon
         private readonly BarItems items = new BarItems();
         private readonly TabControl tabs = new TabControl();
         private readonly Button appButton = new Button();
-        private RibbonPage selectedPage;
 
         public RibbonControl()
         {
@@ -205,10 +202,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         public RibbonPage SelectedPage
         {
-            get { return selectedPage; }
             set
             {
-                selectedPage = value;
                 int i = pages.IndexOf(value);
                 if (i >= 0 && i < tabs.TabPages.Count) tabs.SelectedIndex = i;
             }
@@ -241,10 +236,6 @@ namespace DevExpress.XtraBars.Ribbon
                 tab.Controls.Add(row);
                 tabs.TabPages.Add(tab);
             }
-            tabs.SelectedIndexChanged += (s, e) =>
-            {
-                if (tabs.SelectedIndex >= 0) selectedPage = pages[tabs.SelectedIndex];
-            };
         }
     }
 }

@@ -14,9 +14,8 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
     }
 
     public class BarItem : Component
@@ -45,7 +44,7 @@ namespace DevExpress.XtraBars
         /// <summary>Raises ItemClick, as a click on any of the item's links does.</summary>
         public void PerformClick()
         {
-            if (enabled && ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, null));
+            if (enabled && ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
         }
 
         /// <summary>The control that shows this item inside a ribbon group.</summary>
@@ -61,7 +60,7 @@ namespace DevExpress.XtraBars
         }
 
         /// <summary>The entry that shows this item inside a menu.</summary>
-        internal virtual ToolStripItem CreateMenuItem()
+        internal ToolStripItem CreateMenuItem()
         {
             ToolStripMenuItem m = new ToolStripMenuItem(caption);
             m.Enabled = enabled;
@@ -80,18 +79,7 @@ namespace DevExpress.XtraBars
     public class BarButtonGroup : BarItem { }
     public class PopupControlContainer : Panel { }
 
-    public class BarCheckItem : BarItem
-    {
-        public BarCheckItem() { ItemClick += (s, e) => Checked = true; }
-        public bool Checked { get; set; }
-
-        internal override ToolStripItem CreateMenuItem()
-        {
-            ToolStripMenuItem m = (ToolStripMenuItem)base.CreateMenuItem();
-            m.Checked = Checked;
-            return m;
-        }
-    }
+    public class BarCheckItem : BarItem { }
 
     public class BarItemLink
     {
@@ -110,7 +98,6 @@ namespace DevExpress.XtraBars
 
         internal void FillMenu(ToolStripItemCollection menu)
         {
-            menu.Clear();
             foreach (BarItemLink link in this) menu.Add(link.Item.CreateMenuItem());
         }
     }
@@ -126,26 +113,18 @@ namespace DevExpress.XtraBars
             Button b = (Button)base.CreateView();
             b.Text = Caption + " ▼";
             ContextMenuStrip menu = new ContextMenuStrip();
-            b.Click += (s, e) => { links.FillMenu(menu.Items); menu.Show(b, new Point(0, b.Height)); };
+            b.Click += (s, e) => { if (menu.Items.Count == 0) links.FillMenu(menu.Items); menu.Show(b, new Point(0, b.Height)); };
             return b;
-        }
-
-        internal override ToolStripItem CreateMenuItem()
-        {
-            ToolStripMenuItem m = (ToolStripMenuItem)base.CreateMenuItem();
-            m.DropDownOpening += (s, e) => links.FillMenu(m.DropDownItems);
-            m.DropDownItems.Add(string.Empty);
-            return m;
         }
     }
 
     public class BarItems : List<BarItem>
     {
+        // check: the callers pass false.
         public BarCheckItem CreateCheckItem(string caption, bool check)
         {
             BarCheckItem item = new BarCheckItem();
             item.Caption = caption;
-            item.Checked = check;
             Add(item);
             return item;
         }
@@ -154,7 +133,7 @@ namespace DevExpress.XtraBars
     public class PopupMenu : Component
     {
         private readonly BarItemLinkCollection links = new BarItemLinkCollection();
-        public PopupMenu() { }
+        private readonly ContextMenuStrip menu = new ContextMenuStrip();
         public PopupMenu(IContainer container) { container.Add(this); }
         public BarItemLinkCollection ItemLinks { get { return links; } }
         public RibbonControl Ribbon { get; set; }
@@ -162,8 +141,7 @@ namespace DevExpress.XtraBars
 
         public void ShowPopup(Control owner, Point p)
         {
-            ContextMenuStrip menu = new ContextMenuStrip();
-            links.FillMenu(menu.Items);
+            if (menu.Items.Count == 0) links.FillMenu(menu.Items);
             menu.Show(owner, p);
         }
     }

@@ -73,8 +73,6 @@ namespace DevExpress.XtraTab
         private readonly XtraTabControl owner;
         internal XtraTabPageCollection(XtraTabControl owner) { this.owner = owner; }
 
-        public new void Add(XtraTabPage page) { AddRange(new[] { page }); }
-
         public new void AddRange(IEnumerable<XtraTabPage> pages)
         {
             foreach (XtraTabPage page in pages) { page.Owner = owner; base.Add(page); }
@@ -112,9 +110,5 @@ namespace DevExpress.XtraTab
 
 namespace DevExpress.XtraTabbedMdi
 {
-    public class XtraTabbedMdiManager : Component
-    {
-        public XtraTabbedMdiManager() { }
-        public XtraTabbedMdiManager(IContainer container) { container.Add(this); }
-    }
+    public class XtraTabbedMdiManager : Component { }
 }
