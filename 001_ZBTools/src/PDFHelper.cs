@@ -37,6 +37,7 @@ namespace ZBTools
                 // Blocks until the process exits. The result is true whatever exit code it
                 // returns.
                 pross.WaitForExit();
+                pross.Dispose();
             }
             catch
             {
@@ -81,16 +82,16 @@ namespace ZBTools
                 using (FileStream fImage = new FileStream(jpgfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(fImage);
-                    // Only images larger than the page less 25 points are scaled; ScaleToFit keeps
-                    // the aspect ratio. With A4 at 595 x 842 the box is 570 x 817. Smaller images
-                    // keep their size.
-                    if (image.Height > PageSize.A4.Height - 25)
+                    // Only images larger than the page less both 25-point margins are scaled;
+                    // ScaleToFit keeps the aspect ratio. With A4 at 595 x 842 the box is 545 x 792.
+                    // Smaller images keep their size.
+                    if (image.Height > PageSize.A4.Height - 50)
                     {
-                        image.ScaleToFit(PageSize.A4.Width - 25, PageSize.A4.Height - 25);
+                        image.ScaleToFit(PageSize.A4.Width - 50, PageSize.A4.Height - 50);
                     }
-                    else if (image.Width > PageSize.A4.Width - 25)
+                    else if (image.Width > PageSize.A4.Width - 50)
                     {
-                        image.ScaleToFit(PageSize.A4.Width - 25, PageSize.A4.Height - 25);
+                        image.ScaleToFit(PageSize.A4.Width - 50, PageSize.A4.Height - 50);
                     }
 
                     image.Alignment = Element.ALIGN_MIDDLE;

@@ -48,6 +48,7 @@ namespace ZBTools
             Table table = (Table)doc.GetChild(NodeType.Table, 0, true);
             try
             {
+                int nIndex = 0;
                 // The three value lists and ArrPageName must be index-aligned with ArrName and at
                 // least as long, or the indexing throws.
                 for (int i = 0; i < ArrName.Count; i++)
@@ -58,9 +59,8 @@ namespace ZBTools
                     }
 
                     // nIndex is both the serial number and the table row index. Row 0 is assumed
-                    // to be the header. A skipped "答疑补充说明" entry leaves a gap in the numbering,
-                    // and it shifts later rows to indexes that may not exist yet.
-                    int nIndex = i + 1;
+                    // to be the header. A skipped "答疑补充说明" entry takes no number and no row.
+                    nIndex++;
                     string strArrName = ArrName[i].ToString();
                     string stroldvalue = ArrDYOldValue[i].ToString();
                     string strnewvalue = ArrDYNewValue[i].ToString();
@@ -80,9 +80,10 @@ namespace ZBTools
             }
             catch (Exception ex)
             {
-                // Errors are only shown in a message box, and the path is still returned. The
-                // caller cannot tell whether the file was saved.
+                // Errors are shown in a message box, and an empty path tells the caller that the
+                // file was not made.
                 MessageBox.Show(ex.Message);
+                return string.Empty;
             }
 
             return strDestPath;
@@ -249,8 +250,7 @@ namespace ZBTools
                         strbcsm = ArrValue[i].ToString();
                     }
                 }
-                GetDYDescriptionFile(strTempletPath, strDestPath, ref ArrDYName, ref ArrDYOldValue, ref ArrDYNewValue, ref ArrPageName, strbcsm);
-                return strDestPath;
+                return GetDYDescriptionFile(strTempletPath, strDestPath, ref ArrDYName, ref ArrDYOldValue, ref ArrDYNewValue, ref ArrPageName, strbcsm);
             }
 
             if (strTempletPath.IndexOf("PBXZ_ZHF") > 0)
@@ -287,9 +287,8 @@ namespace ZBTools
             //临时存储，用于替换[CHAPT3REPLACE]
             m_PBXZPath = pbxzpathdest;
 
-            // Unlike GetZBDocFile, the fixed-price variant is also passed through GetPBMehtod
-            // here.
-            if (!string.IsNullOrEmpty(pbxzpathdest))
+            // As in GetZBDocFile, only the comprehensive-scoring method file is generated here.
+            if (pbxzpathdest.IndexOf("ZHF") > 0)
                 GetPBMehtod(pbxzpath, pbxzpathdest, ref ArrName, ref ArrValue);//生成评标办法文件
 
             //先替换答疑内容
@@ -307,7 +306,7 @@ namespace ZBTools
 
                 // This must be set immediately before Replace, because the callback reads this
                 // field.
-                m_ReplaceValue = strArrDYNewValue;
+                m_ReplaceValue = System.Net.WebUtility.HtmlEncode(strArrDYNewValue);
                 doc.Range.Replace(new Regex(strArrDYName), new ReplaceWithHtmlEvaluator(), false);
             }
 
@@ -332,7 +331,7 @@ namespace ZBTools
                 //特殊处理
                 if (0 == strArrName.CompareTo("{特定条件描述}"))
                 {
-                    m_ReplaceValue = strArrValue;
+                    m_ReplaceValue = System.Net.WebUtility.HtmlEncode(strArrValue);
                     adoc.Range.Replace(new Regex(strArrName), new ReplaceWithHtmlBREvaluator(), false);
                     continue;
                 }
@@ -1047,8 +1046,7 @@ namespace ZBTools
             //加了链接的字体显示带下划线
             if (!string.IsNullOrEmpty(cellUrl))
             {
-                // The underline stays on for later writes by this builder as well, not only for
-                // the hyperlink.
+                // The underline stays on for later hyperlinks; plain text turns it off.
                 builder.Font.Underline = Underline.Single;
 
                 // false inserts the link as an external address, not a bookmark.
@@ -1056,6 +1054,7 @@ namespace ZBTools
             }
             else
             {
+                builder.Font.Underline = Underline.None;
                 builder.Write(cellText);
             }
         }

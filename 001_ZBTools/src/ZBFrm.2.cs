@@ -138,6 +138,7 @@ namespace ZBTools
                     FrmSign dlg = new FrmSign();
                     dlg.SetViewOnlyPdf(strViewPdf);
                     dlg.ShowDialog(this);
+                    dlg.Dispose();
                 }
             }
         }
@@ -220,7 +221,8 @@ namespace ZBTools
             foreach (XmlNode xmlPackFile in xmlPackFiles)
             {
                 string strPackName = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "name");
-                if (strFile.EndsWith(strPackName))
+                // The name is relative to the working folder, so it must be all that follows it.
+                if (strFile.EndsWith(strPackName) && strFile.Length == GetProjectDir().Length + 1 + strPackName.Length)
                     return xmlPackFile;
             }
             return null;
@@ -322,7 +324,7 @@ namespace ZBTools
                 string strName = XmlHelper.GetAttributeInnerTxt(xmlPackFiles[i], "name");
                 foreach (string strFile in strArrFile)
                 {
-                    if (strFile.EndsWith(strName))
+                    if (strFile.EndsWith(strName) && strFile.Length == GetProjectDir().Length + 1 + strName.Length)
                     {
                         bFound = true;
                         break;
@@ -344,7 +346,7 @@ namespace ZBTools
             for (int i = xmlPackFiles.Count - 1; i >= 0; i--)
             {
                 string strPackName = XmlHelper.GetAttributeInnerTxt(xmlPackFiles[i], "name");
-                if (strFile.EndsWith(strPackName))
+                if (strFile.EndsWith(strPackName) && strFile.Length == GetProjectDir().Length + 1 + strPackName.Length)
                 {
                     xmlPack.RemoveChild(xmlPackFiles[i]);
                     return;
@@ -634,6 +636,9 @@ namespace ZBTools
                     return;
 
                 xmlFld = g_strXmlPrj.CreateNode(XmlNodeType.Element, "item", "");
+                // SerialValueFromXml reads only items with field, displayname and value.
+                XmlHelper.SetAttributeInnerTxt(xmlFld, "field", strName);
+                XmlHelper.SetAttributeInnerTxt(xmlFld, "displayname", strName);
 
                 XmlAttribute xmlValue = g_strXmlPrj.CreateAttribute("value");
                 xmlValue.InnerText = strValue;

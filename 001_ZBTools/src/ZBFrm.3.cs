@@ -111,6 +111,7 @@ namespace ZBTools
                     AcadPrinter.StartInfo.Verb = "print";
                     AcadPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     AcadPrinter.Start();
+                    AcadPrinter.Dispose();
                 }
             }
         }
@@ -241,8 +242,8 @@ namespace ZBTools
             // relative path. The final PDF goes to the "pdf" attribute path when saving as PDF.
             string fnPDF = System.IO.Path.Combine(g_strPrjDir, strXpdf);
 
-            // An old output is deleted first. Otherwise the existence check after conversion could
-            // see a stale file.
+            // An old filled document is deleted first. The final PDF is deleted just before its
+            // conversion below, so the existence check after it sees no stale file.
             if (System.IO.File.Exists(fnPDF)) System.IO.File.Delete(fnPDF);
             g_strMakingPDF = strPdf;
 
@@ -283,13 +284,14 @@ namespace ZBTools
             {
                 string fnDst = System.IO.Path.Combine(g_strPrjDir, g_strMakingPDF);
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fnDst));
+                if (System.IO.File.Exists(fnDst)) System.IO.File.Delete(fnDst);
 
                 PDFHelper.MSWord2PDF(fnPDF, fnDst);
 
                 g_FrmProgress.SetClose();
 
                 // Conversion failure is detected only by the file being absent, because the output
-                // path was cleared earlier.
+                // path was cleared just before it.
                 if (!System.IO.File.Exists(fnDst))
                 {
                     MessageBox.Show(this, "PDF未能生成。", "PDF未能生成!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -307,6 +309,7 @@ namespace ZBTools
                 AcadPrinter.StartInfo.Verb = "print";
                 AcadPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 AcadPrinter.Start();
+                AcadPrinter.Dispose();
             }
         }
 
@@ -357,6 +360,7 @@ namespace ZBTools
             frm.ShowDialog(this);
 
             bool bNowSign = frm.GetSignCount() > 0;
+            frm.Dispose();
             bool bOldSign = IsPackFileSign(strPdf);
             if (bNowSign != bOldSign)
             {

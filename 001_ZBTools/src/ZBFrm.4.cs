@@ -169,12 +169,10 @@ namespace ZBTools
                 return;
             Text = "启明招标工具";
             g_strPrjPath = String.Empty;
-            // Starts from the template zfcg_zb.xml next to the executable, with empty project path
-            // and directory.
+            // Starts from the chosen project file, with empty project path and directory.
             g_strXmlPrj = new XmlDocument();
             SetControlState(true);
-            String strWebPath = Path.GetDirectoryName(Application.ExecutablePath);
-            String strFileXml = Path.Combine(strWebPath, "zfcg_zb.xml");
+            String strFileXml = openDlg.FileName;
             g_strXmlPrj.Load(strFileXml);
 
             g_strPrjDir = String.Empty;
@@ -212,7 +210,7 @@ namespace ZBTools
                     break;
                 }
             }
-            if (null == xn) return;   //一般情况下>lantenia/tab<至少存在一个符合条件的item，在这个item里才对应指定的pdf文件
+            if (null == xn) { g_FrmProgress.SetClose(); return; }   //一般情况下>lantenia/tab<至少存在一个符合条件的item，在这个item里才对应指定的pdf文件
 
             //<item pdf=value1 xpdf=value2 signpdf=value3>
             String strFileXpdf2 = XmlTools.XmlHelper.GetAttributeInnerTxt(xn, "xpdf");
@@ -528,6 +526,7 @@ namespace ZBTools
             Boolean bLoad = mytb.loadZBFile(strTmpRoot, strFile, ref arlTitle, ref arlUrl);
             if (!bLoad) {
                 MessageBox.Show("加载招标文件失败，请先关闭本系统，然后再重新创建投标工程文件！");
+                return;
             }
 
             FrmZBDetail FrmDetail = new FrmZBDetail(strTmpRoot + "\\ZBFile", true);

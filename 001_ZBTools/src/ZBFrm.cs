@@ -279,8 +279,8 @@ namespace ZBTools
 
                 // Index 16 is used when no smallimageindex is given or it fails to parse.
                 int nIndex = 16;
-                if (null != node.Attributes["smallimageindex"])
-                    int.TryParse(node.Attributes["smallimageindex"].InnerText, out nIndex);
+                if (null != node.Attributes["smallimageindex"] && !int.TryParse(node.Attributes["smallimageindex"].InnerText, out nIndex))
+                    nIndex = 16;
 
                 //标签分类
                 string strGroup = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "group");
@@ -469,7 +469,8 @@ namespace ZBTools
             tb.Columns.Add("PDF", typeof(System.String));
             tb.Columns.Add("Sign", typeof(System.String));
 
-            string strPrjNameDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
+            // A new project has no path yet and its working folder is empty.
+            string strPrjNameDir = g_strPrjDir;
 
             XmlNodeList xNodelist = g_strXmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
             foreach (XmlNode node in xNodelist)

@@ -9,10 +9,10 @@ namespace ZBTools.BLL
         {
             try
             {
-                string strURLXML = "http://updates.example/tools/zt/updatelist.xml";
+                string strURLXML = "https://updates.example/tools/zt/updatelist.xml";
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc = ProcessItem(strURLXML);
-                if (null == xmlDoc)
+                if (null == xmlDoc || null == xmlDoc.DocumentElement)
                 {
                     if (strToolType.Equals("zb"))
                         return "http://updates.example/tools/zt/南京建筑垃圾运输处置项目网上招标文件制作工具.exe";
@@ -52,7 +52,7 @@ namespace ZBTools.BLL
             string sMSG = "上传投标文件时需扫码支付工具费90元！";
             try
             {
-                string strURLXML = "http://updates.example/tools/zt/updatelist.xml";
+                string strURLXML = "https://updates.example/tools/zt/updatelist.xml";
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc = ProcessItem(strURLXML);
                 if (null != xmlDoc)

@@ -28,7 +28,8 @@ namespace ZBTools.Tests
             return (string)TestUtil.Call(frm, "GetProjectDir");
         }
 
-        // Job 2: a new project holds every display field of every shipped page (and 项目名称 as XMMC).
+        // Job 2: a new project holds every display field of every shipped page (and 项目名称 as XMMC);
+        // its PDF page lists the files before it is saved.
         [Fact]
         public void NewProjectHoldsEveryDisplayField()
         {
@@ -49,6 +50,7 @@ namespace ZBTools.Tests
             Assert.NotNull(prj.SelectSingleNode("lantenia/displayfield/item[@field='XMMC' and @displayname='项目名称']"));
             Assert.NotEmpty(prj.DocumentElement.GetAttribute("guid"));
             Assert.StartsWith("新建招标项目", frm.Text);
+            TestUtil.CallPastReload(frm, "OnInitPdfPage");
             TestUtil.Close(frm);
         }
 
@@ -67,7 +69,8 @@ namespace ZBTools.Tests
         }
 
         // Job 9: the filled project's PBZB.xml passes the shipped XSD; without 项目名称 it fails and
-        // OnGenPBZB reports the error count.
+        // OnGenPBZB reports the error count. A bill read by an earlier run is not carried into the
+        // next, and a service scoring method with no rows adds no detail rows.
         [Fact]
         public void TenderXmlPassesTheXsdUnlessARequiredValueIsMissing()
         {
@@ -86,6 +89,21 @@ namespace ZBTools.Tests
                 }
                 Assert.Equal(strName == "", xsd.ECSValueValidation().Count > 0);
             }
+            string strBill = Path.Combine(TestUtil.NewDir(), "zb.enzf");
+            File.WriteAllText(strBill, "<JingJiBiao Name='报价清单' />");
+            TestUtil.Call(frm, "SetXmlDisplay", "详细评审服务评分", "");
+            using (TestUtil.Answer(DialogResult.OK))
+            {
+                TestUtil.Set(frm, "g_strBillPath", strBill);
+                TestUtil.Call(frm, "OnGenPBZB");
+                TestUtil.Set(frm, "g_strBillPath", "");
+                TestUtil.Call(frm, "OnGenPBZB");
+            }
+            XmlDocument pbzb = new XmlDocument();
+            pbzb.Load(xsd.xmlURL);
+            Assert.Equal("NJZHPG", pbzb.SelectSingleNode("//PBBFSet/@PBBFCode").Value);
+            Assert.Null(pbzb.SelectSingleNode("//ZBFile[@FileName='商务标文件']"));
+            Assert.Single(pbzb.SelectNodes("//TechCS").Cast<XmlNode>());
             TestUtil.Close(frm);
         }
 

@@ -3,8 +3,12 @@ using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Diagnostics;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Authentication;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -57,7 +61,8 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 5: saving packs the working files (Base64, size, md5) and lists the project by name.
+        // Job 5: saving packs the working files (Base64, size, md5) and lists the project by name;
+        // a file whose name ends with a packed one's (zip\ab.pdf, b.pdf) is packed as itself.
         [Fact]
         public void SavePacksFilesAndListsProject()
         {
@@ -68,6 +73,9 @@ namespace ZBTools.Tests
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(strFile));
                 File.WriteAllText(strFile, "bill");
+                File.WriteAllText(Path.Combine(strDir, "pydtmp~", "b.pdf"), "root");
+                TestUtil.Call(frm, "bSave_ItemClick", null, null);
+                File.WriteAllText(Path.Combine(strDir, "pydtmp~", "zip", "ab.pdf"), "more");
                 TestUtil.Call(frm, "bSave_ItemClick", null, null);
                 TestUtil.Set(frm, "g_bProject", false);
             }
@@ -77,6 +85,8 @@ namespace ZBTools.Tests
             Assert.Equal("bill", Encoding.UTF8.GetString(Convert.FromBase64String(item.InnerText)));
             Assert.Equal("4", item.Attributes["size"].Value);
             Assert.Equal(EncodeDecode.FileChecksum.CalculateMD5(strFile), item.Attributes["md5"].Value);
+            foreach (string[] nv in new[] { new[] { "b.pdf", "root" }, new[] { "zip" + Path.DirectorySeparatorChar + "ab.pdf", "more" } })
+                Assert.Equal(nv[1], Encoding.UTF8.GetString(Convert.FromBase64String(doc.SelectSingleNode("lantenia/file/item[@name='" + nv[0] + "']").InnerText)));
             doc.Load(Path.Combine(TestUtil.AppDir, "zfcg_zb_ProjectSummary.xml"));
             Assert.Equal("绿化养护", doc.DocumentElement.SelectSingleNode("ITEM[@ProjectPath='" + strPrj + "']/@ProjectName").Value);
             new ZBBLL().DeleteZBProjectSummary(strPrj);
@@ -201,14 +211,23 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 18: the update list is fetched through the system proxy (a one-shot HTTP server on
-        // the loopback) and the newer tool's address comes back.
+        // Job 18: the update list is fetched over https through the system proxy (a one-shot proxy
+        // on the loopback that answers the tunnel with its own certificate) and the newer tool's
+        // address comes back.
         [Fact]
         public void UpdateUrlComesFromTheList()
         {
+            string strDir = TestUtil.NewDir();
+            foreach (string strArgs in new string[] { "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -days 2 -subj /CN=updates.example",
+                "pkcs12 -export -out c.pfx -inkey k.pem -in c.pem -passout pass:x -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1" })
+            {
+                using (Process p = Process.Start(new ProcessStartInfo("openssl", strArgs) { WorkingDirectory = strDir, UseShellExecute = false, RedirectStandardError = true }))
+                    p.WaitForExit();
+            }
+            X509Certificate2 cert = new X509Certificate2(Path.Combine(strDir, "c.pfx"), "x");
             TcpListener srv = new TcpListener(IPAddress.Loopback, 0);
             srv.Start();
-            string strAsked = null;
+            string strAsked = null, strGet = null;
             ThreadPool.QueueUserWorkItem(o =>
             {
                 using (TcpClient client = srv.AcceptTcpClient())
@@ -217,12 +236,23 @@ namespace ZBTools.Tests
                     StreamReader reader = new StreamReader(ns);
                     strAsked = reader.ReadLine();
                     while (reader.ReadLine().Length > 0) { }
-                    byte[] b = Encoding.UTF8.GetBytes("<UpdateList><Item type='zb' Ver='2.1.0' Url='http://updates.example/zb-2.1.exe' /></UpdateList>");
-                    byte[] h = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + b.Length + "\r\nConnection: close\r\n\r\n");
-                    ns.Write(h, 0, h.Length);
-                    ns.Write(b, 0, b.Length);
+                    if (!strAsked.StartsWith("CONNECT ")) return;
+                    byte[] ok = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                    ns.Write(ok, 0, ok.Length);
+                    using (SslStream ssl = new SslStream(ns))
+                    {
+                        ssl.AuthenticateAsServer(cert, false, SslProtocols.Tls12, false);
+                        reader = new StreamReader(ssl);
+                        strGet = reader.ReadLine();
+                        while (reader.ReadLine().Length > 0) { }
+                        byte[] b = Encoding.UTF8.GetBytes("<UpdateList><Item type='zb' Ver='2.1.0' Url='http://updates.example/zb-2.1.exe' /></UpdateList>");
+                        byte[] h = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + b.Length + "\r\nConnection: close\r\n\r\n");
+                        ssl.Write(h, 0, h.Length);
+                        ssl.Write(b, 0, b.Length);
+                    }
                 }
             });
+            ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => c.GetCertHashString() == cert.GetCertHashString();
             IWebProxy old = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)srv.LocalEndpoint).Port);
             try
@@ -231,11 +261,13 @@ namespace ZBTools.Tests
                 {
                     Directory.CreateDirectory(Path.Combine(TestUtil.AppDir, "wwwrootx"));
                     Assert.Equal("http://updates.example/zb-2.1.exe", VersionCompare.GetUpdateUrl("2.0.5.1", "zb"));
-                    Assert.StartsWith("GET http://updates.example/tools/zt/updatelist.xml ", strAsked);
+                    Assert.StartsWith("CONNECT updates.example:443 ", strAsked);
+                    Assert.StartsWith("GET /tools/zt/updatelist.xml ", strGet);
                 }
             }
             finally
             {
+                ServicePointManager.ServerCertificateValidationCallback = null;
                 WebRequest.DefaultWebProxy = old;
                 srv.Stop();
             }

@@ -58,7 +58,7 @@ namespace ZBTools.Tests
 
         // Job 11: bExportToWord saves the tender text filled with the project's values (the scoring
         // chapter put in) where the save dialog says; in a clarification round the changed value
-        // comes out red.
+        // comes out red, and a fixed-price tender text takes its scoring chapter as it was made.
         [Fact]
         public void ExportToWordFillsTheTenderTextAndMarksChangesRed()
         {
@@ -97,6 +97,16 @@ namespace ZBTools.Tests
             {
                 Assert.Contains(Body(doc).Descendants<W.Run>(), r => r.InnerText == "城东街道保洁服务（二期）"
                     && r.RunProperties != null && r.RunProperties.Color != null && r.RunProperties.Color.Val == "FF0000");
+            }
+
+            string strZdj = Path.Combine(strDir, "dy", "ZBWJ_ZDJ.docx");
+            Run("YDWord", "GetDYDocFile", Template("PBXZ_ZDJ.docx"), Path.Combine(strDir, "dy", "PBXZ_ZDJ.docx"), names, values, dyNames, dyOld, dyNew, dyPages);
+            Run("YDWord", "GetDYDocFile", Template("ZBWJ_ZDJ.docx"), strZdj, names, values, dyNames, dyOld, dyNew, dyPages);
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(strZdj, false))
+            using (WordprocessingDocument pbxz = WordprocessingDocument.Open(Template("PBXZ_ZDJ.docx"), false))
+            {
+                Assert.Contains(Body(pbxz).Descendants<W.Paragraph>().First(p => p.InnerText.Length > 0).InnerText, Body(doc).InnerText);
+                Assert.DoesNotContain("[CHAPT3REPLACE]", Body(doc).InnerText);
             }
         }
 

@@ -37,7 +37,7 @@ namespace ZBTools.BLL
             ManagementObjectSearcher driver1 = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive");
             foreach (ManagementObject disk1 in driver1.Get())
             {
-                disk = disk1.GetPropertyValue("Signature").ToString();
+                disk = Convert.ToString(disk1.GetPropertyValue("Signature"));
                 break;
             }
 
@@ -228,7 +228,7 @@ namespace ZBTools.BLL
             string[] strDirs = Directory.GetDirectories(strDir);
             foreach (string str in strDirs)
             {
-                if (str.CompareTo(".") == 0 || str.CompareTo("..") == 0 || 0 == str.CompareTo(".svn"))
+                if (str.CompareTo(".") == 0 || str.CompareTo("..") == 0 || 0 == Path.GetFileName(str).CompareTo(".svn"))
                     continue;
                 string[] strTemps = GetFiles(str);
                 if (str.Length > 0)

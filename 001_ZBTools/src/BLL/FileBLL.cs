@@ -130,7 +130,8 @@ namespace ZBTools.BLL {
 				return null;
 			}
 
-			sc.Add("", System.Xml.XmlReader.Create(m_xsdPath)); //讲XSD文件加载到XMLSchemaSet中
+			using (System.Xml.XmlReader xsdReader = System.Xml.XmlReader.Create(m_xsdPath))
+				sc.Add("", xsdReader); //讲XSD文件加载到XMLSchemaSet中
 
 			eventhandler = delegate(System.Object sender, System.Xml.Schema.ValidationEventArgs e) {
 				//定义事件句柄，相当于你定义了一个对象，用于下面校验方法使用

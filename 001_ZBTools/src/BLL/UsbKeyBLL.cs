@@ -47,8 +47,8 @@ namespace ZBTools.BLL
         public static string GetCertUnitName()
         {
             DIGITALSIGNLib.signClass signl = new signClass();
-            // SelectCert(2) is the same selection GetEnCryptSC uses, so the unit name and date
-            // here come from that certificate.
+            // SelectCert(2) is the same selection GetEnCryptSC uses, so the unit name here comes
+            // from that certificate.
             int isValid = signl.SelectCert(2);
             String isban = signl.GetCertConext();
             return signl.GetCertUnitName();
@@ -60,7 +60,7 @@ namespace ZBTools.BLL
         public static string GetCertValidDate()
         {
             DIGITALSIGNLib.signClass signl = new signClass();
-            int isValid = signl.SelectCert(2);
+            int isValid = signl.SelectCert(1);
             String isban = signl.GetCertConext();
             string ValidDate = signl.GetCertValidDate();
             return ValidDate;

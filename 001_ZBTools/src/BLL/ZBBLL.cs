@@ -71,6 +71,8 @@ namespace ZBTools.BLL
             // decide whether to add the answer file. It must therefore be stored before either of
             // them runs.
             g_nDYType = nDYType;
+            // The bill flag is cleared here, so a bill read by an earlier call does not carry over.
+            g_IsContainsBill = false;
             //创建文档
             XmlDocument doc = new XmlDocument();
             // The declaration must be appended before the root element, because an XML declaration
@@ -290,8 +292,7 @@ namespace ZBTools.BLL
             string strPBFS = GetBiaoShuValue("评标方法");
             // Besides choosing the code written here, this branch sets g_IsZHPG, which decides
             // whether generateZBXML adds the XXPS section. With a bill present, "1" becomes "3"
-            // and "2" becomes "4". Any other value is written unchanged and leaves g_IsZHPG at its
-            // earlier value.
+            // and "2" becomes "4". Any other value is written unchanged and clears g_IsZHPG.
             if (strPBFS == "1")
             {
                 g_IsZHPG = true;
@@ -304,6 +305,7 @@ namespace ZBTools.BLL
             }
             else
             {
+                g_IsZHPG = false;
             }
             tempEle.SetAttribute("MarkValue", strPBFS);
             ele.AppendChild(tempEle);
@@ -977,11 +979,12 @@ namespace ZBTools.BLL
         /// Sum-of-factors detail rows. Each JSON "rows" entry becomes one TechCS with Xh
         /// "1.{xuhao}", so xuhao 3 gives "1.3". Every entry must carry xuhao, PingFenYinSu,
         /// PingFenBiaoZhun, ZuiGaoFen and ZuiDiFen, otherwise InnerText on a null node throws.
-        /// Unlike GetZJPFMS, an empty JSON string is not checked first here.
+        /// As in GetZJPFMS, an empty JSON string adds no rows.
         /// </summary>
         private void getZJPFTechCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             // DeserializeXmlNode turns each element of a JSON "rows" array into a repeated <rows>
@@ -1028,6 +1031,7 @@ namespace ZBTools.BLL
         private void getDJPFTechCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             XmlNodeList tempEs = root.SelectNodes("rows");
@@ -1077,6 +1081,7 @@ namespace ZBTools.BLL
         private void getDJZJPFTechCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             XmlNodeList tempEs = root.SelectNodes("rows");
@@ -1223,9 +1228,7 @@ namespace ZBTools.BLL
             tempEle.SetAttribute("MaxDF", GetBiaoShuValue("详细评审信誉评分总分"));
             tempEle.SetAttribute("MinDF", "0");
             tempEle.SetAttribute("ZhPWS", "0");
-            // In this summary row, PingFenMethod is the constant "2" rather than the reputation
-            // method ID. The detail rows below are still chosen by strXYFF_PFFSID.
-            tempEle.SetAttribute("PingFenMethod", "2");
+            tempEle.SetAttribute("PingFenMethod", strXYFF_PFFSID);
             tempEle.SetAttribute("PFDMapUrl", "1.09");
             tempEle.SetAttribute("IsMustPass", "0");
             tempEle.SetAttribute("PFDDangCi", " ");//新添评审档次标题
@@ -1254,6 +1257,7 @@ namespace ZBTools.BLL
         private void getZJPFZhCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson, string strzXh, string strPFDMapUrl)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             XmlNodeList tempEs = root.SelectNodes("rows");
@@ -1296,6 +1300,7 @@ namespace ZBTools.BLL
         private void getDJPFZhCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson, string strzXh, string strPFDMapUrl)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             XmlNodeList tempEs = root.SelectNodes("rows");
@@ -1344,6 +1349,7 @@ namespace ZBTools.BLL
         private void getDJZJPFZhCSElement(XmlDocument pDoc, ref XmlElement pEsElement, string strJson, string strzXH, string strPFDMapUrl)
         {
             //保存分项内容
+            if (string.IsNullOrEmpty(strJson)) return;
             XmlDocument doc = JsonConvert.DeserializeXmlNode(strJson, "root");
             XmlNode root = doc.SelectSingleNode("root");
             XmlNodeList tempEs = root.SelectNodes("rows");
