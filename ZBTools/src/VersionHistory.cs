@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using XmlTools;
+using ZBTools.XmlTools;
 
 namespace ZBTools
 {

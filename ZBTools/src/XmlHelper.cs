@@ -1,6 +1,6 @@
 using System.Xml;
 
-namespace XmlTools
+namespace ZBTools.XmlTools
 {
     /// <summary>
     /// Attribute helpers for the project, envelope and summary XML files.
@@ -30,15 +30,5 @@ namespace XmlTools
             }
             att.InnerText = strValue;
         }
-    }
-}
-
-namespace ZBTools.XmlTools
-{
-    /// <summary>
-    /// The same helpers under the name the ZBTools code uses as ZBTools.XmlTools.XmlHelper.
-    /// </summary>
-    public class XmlHelper : global::XmlTools.XmlHelper
-    {
     }
 }

@@ -10,7 +10,7 @@ using PXCComLib5;
 using DevExpress.XtraBars;
 using ZBTools.BLL;
 using DevExpress.XtraNavBar;
-using XmlTools;
+using ZBTools.XmlTools;
 
 
 namespace ZBTools

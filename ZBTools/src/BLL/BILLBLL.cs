@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using XmlTools;
+using ZBTools.XmlTools;
 
 namespace ZBTools.BLL
 {

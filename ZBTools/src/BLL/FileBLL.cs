@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
-using XmlTools;
+using ZBTools.XmlTools;
 using System.Net.NetworkInformation;
 
 

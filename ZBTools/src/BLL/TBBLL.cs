@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Newtonsoft.Json;
-using XmlTools;
+using ZBTools.XmlTools;
 
 namespace ZBTools.BLL
 {

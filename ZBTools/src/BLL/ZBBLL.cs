@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 using System.Collections;
 
 using ZBTools.Model;
-using XmlTools;
+using ZBTools.XmlTools;
 using DevExpress.XtraNavBar;
 
 namespace ZBTools.BLL
