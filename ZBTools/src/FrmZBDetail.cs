@@ -114,18 +114,18 @@ namespace ZBTools
             if (e.Url.ToString() != WebMain.Url.ToString()) return;
             if (WebMain.ReadyState != WebBrowserReadyState.Complete) return;
             g_htmlDoc = WebMain.Document;
-            HtmlElement btnOK = g_htmlDoc.All["ACAD_Btn"];
-            if (btnOK != null)
+            HtmlElement btnClose = g_htmlDoc.All["ACAD_Btn"];
+            if (btnClose != null)
             {
-                g_WebBtnClose = btnOK;
-                btnOK.Click += new HtmlElementEventHandler(HtmlBtnClose_Click);
-                btnOK.SetAttribute("value", "ACAD_Btn_Catch");
+                g_WebBtnClose = btnClose;
+                btnClose.Click += new HtmlElementEventHandler(HtmlBtnClose_Click);
+                btnClose.SetAttribute("value", "ACAD_Btn_Catch");
                 g_Text_AcadCmd = g_htmlDoc.All["ACAD_Cmd"];
                 g_Text_AcadTxt = g_htmlDoc.All["ACAD_Txt"];
                 // ACAD_Txt and ACAD_Cmd are filled before OnNetDialog is invoked, so the page
                 // script finds them set.
-                string xmlName = SerialValueFromXml();
-                g_Text_AcadTxt.SetAttribute("value", xmlName);
+                string strSerialValue = SerialValueFromXml();
+                g_Text_AcadTxt.SetAttribute("value", strSerialValue);
                 g_Text_AcadCmd.SetAttribute("value", "initdata");
                 g_htmlDoc.InvokeScript("OnNetDialog");
                 //----根据页面做出相应的加载命令

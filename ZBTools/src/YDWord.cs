@@ -132,7 +132,7 @@ namespace ZBTools
             //处理评标办法
             if (strTempletPath.IndexOf("PBXZ_ZHF") > 0)
             {
-                GetPBMehtod(strTempletPath, strDestPath, ref ArrName, ref ArrValue);
+                GetPBMethod(strTempletPath, strDestPath, ref ArrName, ref ArrValue);
                 return strDestPath;
             }
 
@@ -159,20 +159,20 @@ namespace ZBTools
                 pbxzpathdest = System.IO.Path.Combine(destpath, "PBXZ_ZDJ.docx");
             }
 
-            // This must be set before the Replace at line 152, because the insertion callback
-            // reads it.
+            // This must be set before the [CHAPT3REPLACE] Replace below, because the insertion
+            // callback reads it.
             m_PBXZPath = pbxzpathdest;//临时存储，用于替换[CHAPT3REPLACE]
 
             // Only the comprehensive-scoring method file is generated here. If the template is
-            // neither ZBWJ_ZHF nor ZBWJ_ZDJ, pbxzpathdest stays empty, and the insertion at line
-            // 152 then fails on an empty path if the marker exists.
+            // neither ZBWJ_ZHF nor ZBWJ_ZDJ, pbxzpathdest stays empty, and the insertion below
+            // then fails on an empty path if the marker exists.
             if (pbxzpathdest.IndexOf("ZHF") > 0)
-                GetPBMehtod(pbxzpath, pbxzpathdest, ref ArrName, ref ArrValue);//生成评标办法文件
+                GetPBMethod(pbxzpath, pbxzpathdest, ref ArrName, ref ArrValue);//生成评标办法文件
 
             System.IO.File.Copy(strTempletPath, strDestPath, true);
             Document doc = new Document(strDestPath);
             // Placeholders are filled before the chapter is inserted. The inserted scoring file
-            // was already filled by GetPBMehtod, so it is not replaced twice.
+            // was already filled by GetPBMethod, so it is not replaced twice.
             SetTempletReplace(doc, ArrName, ArrValue);
             //替换[CHAPT3REPLACE]
             doc.Range.Replace(new Regex("\\[CHAPT3REPLACE\\]"), new InsertDocumentAtReplaceHandler(), false);
@@ -255,7 +255,7 @@ namespace ZBTools
 
             if (strTempletPath.IndexOf("PBXZ_ZHF") > 0)
             {
-                GetPBMehtod(strTempletPath, strDestPath, ref ArrName, ref ArrValue);
+                GetPBMethod(strTempletPath, strDestPath, ref ArrName, ref ArrValue);
                 return strDestPath;
             }
 
@@ -289,7 +289,7 @@ namespace ZBTools
 
             // As in GetZBDocFile, only the comprehensive-scoring method file is generated here.
             if (pbxzpathdest.IndexOf("ZHF") > 0)
-                GetPBMehtod(pbxzpath, pbxzpathdest, ref ArrName, ref ArrValue);//生成评标办法文件
+                GetPBMethod(pbxzpath, pbxzpathdest, ref ArrName, ref ArrValue);//生成评标办法文件
 
             //先替换答疑内容
             for (int i = 0; i < ArrDYName.Count; i++)
@@ -354,7 +354,7 @@ namespace ZBTools
         /// <param name="ArrName"></param>
         /// <param name="ArrValue"></param>
         /// <returns></returns>
-        public static string GetPBMehtod(string strTempletPath, string strDestPath, ref ArrayList ArrName, ref ArrayList ArrValue)
+        public static string GetPBMethod(string strTempletPath, string strDestPath, ref ArrayList ArrName, ref ArrayList ArrValue)
         {
             // Evaluation rows come from ZBBLL, which gives rows with TYPE, PSYS and PSBZ.
             ZBBLL bll = new ZBBLL();
@@ -712,9 +712,9 @@ namespace ZBTools
                         }
 
                         //其他的替换处理
-                        Regex hbstr2 = new Regex(key);
+                        Regex regKey = new Regex(key);
 
-                        doc.Range.Replace(hbstr2, ht[key]);
+                        doc.Range.Replace(regKey, ht[key]);
                     }
                     catch (Exception ex)
                     {

@@ -30,8 +30,8 @@ namespace ZBTools
 
             SaveHtmlInput();
 
-            g_strXmlPrj.Save(g_strPrjPath);
-            VersionHistory History = new VersionHistory(g_strXmlPrj);
+            g_xmlPrj.Save(g_strPrjPath);
+            VersionHistory History = new VersionHistory(g_xmlPrj);
             g_nCurrentVersion = History.GetCurrentVersion();
             AfterLoadProject();
 
@@ -46,7 +46,7 @@ namespace ZBTools
         private string GetUploadFilter(string strPdf)
         {
             string strFilter = String.Empty;
-            XmlNodeList xmlTabs = g_strXmlPrj.SelectNodes("lantenia/tab/item[@up]");
+            XmlNodeList xmlTabs = g_xmlPrj.SelectNodes("lantenia/tab/item[@up]");
             foreach (XmlNode xmlTab in xmlTabs)
             {
                 if (XmlHelper.GetAttributeInnerTxt(xmlTab, "pdf").EndsWith(strPdf))
@@ -174,7 +174,7 @@ namespace ZBTools
                 DirectoryInfo di = Directory.CreateDirectory(strProjectDir);
             }
 
-            XmlNodeList xmlPackFiles = g_strXmlPrj.SelectNodes("lantenia/file/item");
+            XmlNodeList xmlPackFiles = g_xmlPrj.SelectNodes("lantenia/file/item");
             foreach (XmlNode xmlPackFile in xmlPackFiles)
             {
                 string strName = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "name");
@@ -217,7 +217,7 @@ namespace ZBTools
 
         private XmlNode GetPackFile(string strFile)
         {
-            XmlNodeList xmlPackFiles = g_strXmlPrj.SelectNodes("lantenia/file/item");
+            XmlNodeList xmlPackFiles = g_xmlPrj.SelectNodes("lantenia/file/item");
             foreach (XmlNode xmlPackFile in xmlPackFiles)
             {
                 string strPackName = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "name");
@@ -284,11 +284,11 @@ namespace ZBTools
 
         private void AddPackFile(string strFile)
         {
-            XmlNode xmlPack = g_strXmlPrj.SelectSingleNode("lantenia/file");
+            XmlNode xmlPack = g_xmlPrj.SelectSingleNode("lantenia/file");
             if (null == xmlPack)
             {
-                xmlPack = g_strXmlPrj.CreateElement("file");
-                g_strXmlPrj.ChildNodes[1].AppendChild(xmlPack);
+                xmlPack = g_xmlPrj.CreateElement("file");
+                g_xmlPrj.ChildNodes[1].AppendChild(xmlPack);
             }
 
             XmlNode xmlPackFile = xmlPack.OwnerDocument.CreateElement("item");
@@ -313,11 +313,11 @@ namespace ZBTools
 
         private void RemovePackFilesNotIn(string[] strArrFile)
         {
-            XmlNode xmlPack = g_strXmlPrj.SelectSingleNode("lantenia/file");
+            XmlNode xmlPack = g_xmlPrj.SelectSingleNode("lantenia/file");
             if (null == xmlPack)
                 return;
 
-            XmlNodeList xmlPackFiles = g_strXmlPrj.SelectNodes("lantenia/file/item");
+            XmlNodeList xmlPackFiles = g_xmlPrj.SelectNodes("lantenia/file/item");
             for (int i = xmlPackFiles.Count - 1; i >= 0; i--)
             {
                 bool bFound = false;
@@ -339,10 +339,10 @@ namespace ZBTools
 
         private void RemovePackFile(string strFile)
         {
-            XmlNode xmlPack = g_strXmlPrj.SelectSingleNode("lantenia/file");
+            XmlNode xmlPack = g_xmlPrj.SelectSingleNode("lantenia/file");
             if (null == xmlPack)
                 return;
-            XmlNodeList xmlPackFiles = g_strXmlPrj.SelectNodes("lantenia/file/item");
+            XmlNodeList xmlPackFiles = g_xmlPrj.SelectNodes("lantenia/file/item");
             for (int i = xmlPackFiles.Count - 1; i >= 0; i--)
             {
                 string strPackName = XmlHelper.GetAttributeInnerTxt(xmlPackFiles[i], "name");
@@ -414,12 +414,12 @@ namespace ZBTools
 
         private void FixGuidAndCreateTime()
         {
-            if (!g_strXmlPrj.HasChildNodes)
+            if (!g_xmlPrj.HasChildNodes)
                 return;
-            if (g_strXmlPrj.ChildNodes.Count < 2)
+            if (g_xmlPrj.ChildNodes.Count < 2)
                 return;
 
-            XmlNode xmlNodeBase = g_strXmlPrj.ChildNodes[1];
+            XmlNode xmlNodeBase = g_xmlPrj.ChildNodes[1];
             string strGuid = XmlHelper.GetAttributeInnerTxt(xmlNodeBase, "guid");
             string strCreateTime = XmlHelper.GetAttributeInnerTxt(xmlNodeBase, "createtime");
             if (String.IsNullOrEmpty(strGuid))
@@ -432,13 +432,13 @@ namespace ZBTools
         {
             ArrayList ArrFldName = new ArrayList();
             ArrayList ArrFldValue = new ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrFldName, ref ArrFldValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrFldName, ref ArrFldValue);
 
-            XmlNode xmlFldBase = g_strXmlPrj.SelectSingleNode("lantenia/displayfield");
+            XmlNode xmlFldBase = g_xmlPrj.SelectSingleNode("lantenia/displayfield");
             string strPath = Path.GetDirectoryName(Application.ExecutablePath);
-            string strWordMB = Path.Combine(strPath, "zfcg_zb.xml");
+            string strXdoc = Path.Combine(strPath, "zfcg_zb.xml");
             XmlDocument xmlTmpDoc = new XmlDocument();
-            xmlTmpDoc.Load(strWordMB);
+            xmlTmpDoc.Load(strXdoc);
             XmlNode xmlTmpFld = xmlTmpDoc.SelectSingleNode("lantenia/displayfield");
             if (xmlFldBase == null || null == xmlTmpFld)
                 return;
@@ -449,36 +449,36 @@ namespace ZBTools
                 if (ArrFldName[i].ToString().Length > 0) SetXmlDisplay(ArrFldName[i].ToString(), ArrFldValue[i].ToString());
             }
 
-            xmlFldBase = g_strXmlPrj.SelectSingleNode("lantenia/tab");
+            xmlFldBase = g_xmlPrj.SelectSingleNode("lantenia/tab");
             if (null != xmlFldBase)       // 整体 删
             {
-                g_strXmlPrj.ChildNodes[1].RemoveChild(xmlFldBase);
+                g_xmlPrj.ChildNodes[1].RemoveChild(xmlFldBase);
             }
-            xmlFldBase = g_strXmlPrj.SelectSingleNode("lantenia/tab");        // 再 读
+            xmlFldBase = g_xmlPrj.SelectSingleNode("lantenia/tab");        // 再 读
             xmlTmpFld = xmlTmpDoc.SelectSingleNode("lantenia/tab");
             if (null == xmlTmpFld)
                 return;
             if (null == xmlFldBase)//没找到 则添加
             {
-                xmlFldBase = g_strXmlPrj.CreateElement("tab");
-                g_strXmlPrj.ChildNodes[1].InsertAfter(xmlFldBase, null);
+                xmlFldBase = g_xmlPrj.CreateElement("tab");
+                g_xmlPrj.ChildNodes[1].InsertAfter(xmlFldBase, null);
             }
             xmlFldBase.InnerXml = xmlTmpFld.InnerXml;          //  整体 加       
 
 
-            xmlFldBase = g_strXmlPrj.SelectSingleNode("lantenia/skipvalidate");
+            xmlFldBase = g_xmlPrj.SelectSingleNode("lantenia/skipvalidate");
             if (null != xmlFldBase)       // 整体 删
             {
-                g_strXmlPrj.ChildNodes[1].RemoveChild(xmlFldBase);
+                g_xmlPrj.ChildNodes[1].RemoveChild(xmlFldBase);
             }
-            xmlFldBase = g_strXmlPrj.SelectSingleNode("lantenia/skipvalidate");        // 再 读
+            xmlFldBase = g_xmlPrj.SelectSingleNode("lantenia/skipvalidate");        // 再 读
             xmlTmpFld = xmlTmpDoc.SelectSingleNode("lantenia/skipvalidate");
             if (null == xmlTmpFld)
                 return;
             if (null == xmlFldBase)//没找到 则添加
             {
-                xmlFldBase = g_strXmlPrj.CreateElement("skipvalidate");
-                g_strXmlPrj.ChildNodes[1].InsertAfter(xmlFldBase, null);
+                xmlFldBase = g_xmlPrj.CreateElement("skipvalidate");
+                g_xmlPrj.ChildNodes[1].InsertAfter(xmlFldBase, null);
             }
             xmlFldBase.InnerXml = xmlTmpFld.InnerXml;          //  整体 加       
 
@@ -572,7 +572,7 @@ namespace ZBTools
             ArrayList ArrFldName = new ArrayList();
             ArrayList ArrFldValue = new ArrayList();
 
-            XmlNodeList xmlFlds = g_strXmlPrj.SelectNodes("lantenia/displayfield/item");
+            XmlNodeList xmlFlds = g_xmlPrj.SelectNodes("lantenia/displayfield/item");
             foreach (XmlNode xmlFld in xmlFlds)
             {
                 if (null == xmlFld.Attributes["field"] || null == xmlFld.Attributes["displayname"] || null == xmlFld.Attributes["value"])
@@ -619,7 +619,7 @@ namespace ZBTools
         {
             ArrayList ArrFldName = new ArrayList();
             ArrayList ArrFldValue = new ArrayList();
-            SplitSeralValue(strData, ref ArrFldName, ref ArrFldValue);
+            SplitSerialValue(strData, ref ArrFldName, ref ArrFldValue);
             for (int i = 0; i < ArrFldName.Count; i++)
             {
                 SetXmlDisplay(ArrFldName[i].ToString(), ArrFldValue[i].ToString());
@@ -628,19 +628,19 @@ namespace ZBTools
 
         private void SetXmlDisplay(string strName, string strValue)
         {
-            XmlNode xmlFld = g_strXmlPrj.SelectSingleNode(String.Format("lantenia/displayfield/item[@displayname='{0}']", strName));
+            XmlNode xmlFld = g_xmlPrj.SelectSingleNode(String.Format("lantenia/displayfield/item[@displayname='{0}']", strName));
             if (null == xmlFld)
             {
-                XmlNode xmlBaseFld = g_strXmlPrj.SelectSingleNode("lantenia/displayfield");
+                XmlNode xmlBaseFld = g_xmlPrj.SelectSingleNode("lantenia/displayfield");
                 if (null == xmlBaseFld)
                     return;
 
-                xmlFld = g_strXmlPrj.CreateNode(XmlNodeType.Element, "item", "");
+                xmlFld = g_xmlPrj.CreateNode(XmlNodeType.Element, "item", "");
                 // SerialValueFromXml reads only items with field, displayname and value.
                 XmlHelper.SetAttributeInnerTxt(xmlFld, "field", strName);
                 XmlHelper.SetAttributeInnerTxt(xmlFld, "displayname", strName);
 
-                XmlAttribute xmlValue = g_strXmlPrj.CreateAttribute("value");
+                XmlAttribute xmlValue = g_xmlPrj.CreateAttribute("value");
                 xmlValue.InnerText = strValue;
                 xmlFld.Attributes.Append(xmlValue);
 
@@ -650,7 +650,7 @@ namespace ZBTools
             {
                 if (null == xmlFld.Attributes["value"])
                 {
-                    XmlAttribute xmlValue = g_strXmlPrj.CreateAttribute("value");
+                    XmlAttribute xmlValue = g_xmlPrj.CreateAttribute("value");
                     xmlValue.InnerText = strValue;
                     xmlFld.Attributes.Append(xmlValue);
                 }
@@ -661,7 +661,7 @@ namespace ZBTools
             }
         }
 
-        private void SplitSeralValue(string strData, ref ArrayList ArrName, ref ArrayList ArrValue)
+        private void SplitSerialValue(string strData, ref ArrayList ArrName, ref ArrayList ArrValue)
         {
             string[] ArrKV = strData.Split((char)0XC);
             if (ArrKV.Length <= 0)
@@ -851,7 +851,7 @@ namespace ZBTools
             g_ArrBatPDF_PDF.Clear();
 
             string strProjectDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            XmlNodeList xmlTabs = g_strXmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
+            XmlNodeList xmlTabs = g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
             XmlNode xmlPartTab = null;
             foreach (XmlNode xmlTab in xmlTabs)
             {

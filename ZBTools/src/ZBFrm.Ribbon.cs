@@ -32,7 +32,7 @@ namespace ZBTools
             ArrayList arrValue = new ArrayList();
             // Both the error check and the skip rules look values up by matching index in these
             // two parallel lists.
-            SplitSeralValue(SerialValueFromXml(), ref arrName, ref arrValue);
+            SplitSerialValue(SerialValueFromXml(), ref arrName, ref arrValue);
 
             // The skip list depends on the current values, so which fields are exempt changes with
             // what the user has chosen.
@@ -46,7 +46,7 @@ namespace ZBTools
             XmlNodeList nList;
             String strName;
             String strUrl;
-            nList = g_strXmlPrj.SelectNodes("lantenia/tab/item");
+            nList = g_xmlPrj.SelectNodes("lantenia/tab/item");
             foreach (XmlNode a in nList) {
                 // Items with a missing or empty name or url are passed over, not treated as
                 // errors.
@@ -78,7 +78,7 @@ namespace ZBTools
         private ArrayList GetSkipValidate(ref ArrayList arrXmlName, ref ArrayList arrXmlValue) {
 
             ArrayList arrSkipName = new ArrayList();
-            XmlNodeList nList = g_strXmlPrj.SelectNodes("lantenia/skipvalidate/item");
+            XmlNodeList nList = g_xmlPrj.SelectNodes("lantenia/skipvalidate/item");
             if(nList.Count <= 0) return arrSkipName;
 
             String strSkipName = String.Empty;
@@ -170,10 +170,10 @@ namespace ZBTools
             Text = "启明招标工具";
             g_strPrjPath = String.Empty;
             // Starts from the chosen project file, with empty project path and directory.
-            g_strXmlPrj = new XmlDocument();
+            g_xmlPrj = new XmlDocument();
             SetControlState(true);
             String strFileXml = openDlg.FileName;
-            g_strXmlPrj.Load(strFileXml);
+            g_xmlPrj.Load(strFileXml);
 
             g_strPrjDir = String.Empty;
             FixGuidAndCreateTime();
@@ -201,7 +201,7 @@ namespace ZBTools
             String strFileZB = @"zip\招标文件文字部分.pdf";
             // Only the first item whose pdf attribute ends with zip\招标文件文字部分.pdf is used. Other
             // items with a pdf attribute are ignored.
-            XmlNodeList nList = g_strXmlPrj.SelectNodes(@"lantenia/tab/item[@pdf]");
+            XmlNodeList nList = g_xmlPrj.SelectNodes(@"lantenia/tab/item[@pdf]");
             XmlNode xn = null;//<tab>
             foreach (XmlNode item in nList) {
                 String strFileXpdf = XmlTools.XmlHelper.GetAttributeInnerTxt(item, "pdf");
@@ -233,7 +233,7 @@ namespace ZBTools
 
             ArrayList arrName = new ArrayList();
             ArrayList arrValue = new ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref arrName, ref arrValue);
+            SplitSerialValue(SerialValueFromXml(), ref arrName, ref arrValue);
             // Version 0 exports the tender document. Any higher version exports a clarification
             // document built from the diff against the last history entry. A negative version runs
             // neither branch.
@@ -241,15 +241,13 @@ namespace ZBTools
                 YDWord.GetZBDocFile(strFileSummaryPdf, strFileProjPdf, ref arrName, ref arrValue);
             }
             else if (g_nCurrentVersion > 0) {
-                ArrayList listOld = new ArrayList();
-                ArrayList listOld2 = new ArrayList();
-                ArrayList listNew = new ArrayList();
-                ArrayList listNew2 = new ArrayList();
-                // Despite the names, listOld receives field names, listOld2 old values, listNew
-                // new values and listNew2 page URLs.
-                ComparePreProject( ref listOld, ref listOld2, ref listNew, ref listNew2);
-                g_nDYType = GetDYTypeByArrPageName(listNew2);
-                YDWord.GetDYDocFile(strFileSummaryPdf, strFileProjPdf, ref arrName, ref arrValue,ref listOld, ref listOld2, ref listNew, ref listNew2);
+                ArrayList listName = new ArrayList();
+                ArrayList listOldValue = new ArrayList();
+                ArrayList listNewValue = new ArrayList();
+                ArrayList listPageName = new ArrayList();
+                ComparePreProject( ref listName, ref listOldValue, ref listNewValue, ref listPageName);
+                g_nDYType = GetDYTypeByArrPageName(listPageName);
+                YDWord.GetDYDocFile(strFileSummaryPdf, strFileProjPdf, ref arrName, ref arrValue,ref listName, ref listOldValue, ref listNewValue, ref listPageName);
             }
 
             g_FrmProgress.SetClose();
@@ -279,7 +277,7 @@ namespace ZBTools
 
             //在比较之前先保存
             SaveHtmlInput();
-            VersionHistory vh = new VersionHistory(g_strXmlPrj);
+            VersionHistory vh = new VersionHistory(g_xmlPrj);
             if (!vh.HasHistory())
                 return;
             String strHistoryLast = vh.GetLastHistory();
@@ -293,8 +291,8 @@ namespace ZBTools
             ArrayList arrPreValue = new ArrayList();
             ArrayList arrName = new ArrayList();
             ArrayList arrValue = new ArrayList();
-            SplitSeralValue(SerialValueFromXml(doc), ref arrPreName, ref arrPreValue);
-            SplitSeralValue(SerialValueFromXml(), ref arrName, ref arrValue);
+            SplitSerialValue(SerialValueFromXml(doc), ref arrPreName, ref arrPreValue);
+            SplitSerialValue(SerialValueFromXml(), ref arrName, ref arrValue);
 
             // Nested scan; the first previous entry with the same name decides.
             for (int j = 0; j < arrName.Count; j++) {
@@ -333,7 +331,7 @@ namespace ZBTools
             String strPath = Path.GetDirectoryName(Application.ExecutablePath);
             String strWebPath = Path.Combine(strPath, "wwwroot\\zfcg\\zb");
 
-            XmlNodeList nList = g_strXmlPrj.SelectNodes("lantenia/tab/item");
+            XmlNodeList nList = g_xmlPrj.SelectNodes("lantenia/tab/item");
             String strName, strUrl;
             foreach (XmlNode item in nList) {
                 if (null == item.Attributes["name"] || null == item.Attributes["url"])
@@ -383,13 +381,13 @@ namespace ZBTools
             // D:\p\aydtmp~.
             g_strPrjDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
 
-            g_strXmlPrj.Load(g_strPrjPath);
+            g_xmlPrj.Load(g_strPrjPath);
             FixDisplayNameValue();  //进行Html显示名称（显示名称为当前纤细格式的第一部分）为xml属性“显示名”重新赋值
             CreateProjectDir();
             UnPackProjectFile();//加载工程
             FixGuidAndCreateTime();
 
-            VersionHistory vh = new VersionHistory(g_strXmlPrj);
+            VersionHistory vh = new VersionHistory(g_xmlPrj);
             vh.CreateHistory();
             // Read after CreateHistory. The Word export takes the clarification branch when this
             // is above 0.

@@ -54,7 +54,7 @@ namespace ZBTools
 
             System.Collections.ArrayList ArrAcadName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrAcadValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
 
             // The combined commercial PDF is not built from a Word template. It is assembled from
             // the bill data, so it takes its own path with no Word involvement. IndexOf > 0
@@ -105,13 +105,13 @@ namespace ZBTools
                     // advances the queue.
                     InitXPrinter();
 
-                    System.Diagnostics.Process AcadPrinter = new System.Diagnostics.Process();
-                    AcadPrinter.StartInfo.FileName = fnXpdf;
-                    AcadPrinter.StartInfo.UseShellExecute = true;
-                    AcadPrinter.StartInfo.Verb = "print";
-                    AcadPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                    AcadPrinter.Start();
-                    AcadPrinter.Dispose();
+                    System.Diagnostics.Process WordPrinter = new System.Diagnostics.Process();
+                    WordPrinter.StartInfo.FileName = fnXpdf;
+                    WordPrinter.StartInfo.UseShellExecute = true;
+                    WordPrinter.StartInfo.Verb = "print";
+                    WordPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    WordPrinter.Start();
+                    WordPrinter.Dispose();
                 }
             }
         }
@@ -156,7 +156,7 @@ namespace ZBTools
 
             System.Collections.ArrayList ArrAcadName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrAcadValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
 
             string strRet = string.Empty;
 
@@ -175,15 +175,15 @@ namespace ZBTools
                 string[] strKeyDst = strKey.Split('=');
                 if (strKeyDst.Length < 2) continue;
 
-                string strCond_FileName = strKeyDst[0];
-                string strCond_FileValue = strKeyDst[1];
-                string strZoudaoFile = strCondDst[1];
+                string strCondName = strKeyDst[0];
+                string strCondValue = strKeyDst[1];
+                string strCondFile = strCondDst[1];
 
-                string strDisplayValue = GetValueByDisplayName(strCond_FileName, ref ArrAcadName, ref ArrAcadValue);
+                string strDisplayValue = GetValueByDisplayName(strCondName, ref ArrAcadName, ref ArrAcadValue);
                 // The comparison is exact and culture-sensitive, not trimmed.
-                if (0 == strDisplayValue.CompareTo(strCond_FileValue))
+                if (0 == strDisplayValue.CompareTo(strCondValue))
                 {
-                    strRet = strZoudaoFile;
+                    strRet = strCondFile;
                     break;
                 }
             }
@@ -197,7 +197,7 @@ namespace ZBTools
         /// </summary>
         private void OnMakePDF(string strPdfName)
         {
-            System.Xml.XmlNodeList nd = g_strXmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
+            System.Xml.XmlNodeList nd = g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
             System.Xml.XmlNode ndAimPDF = null;
             foreach (System.Xml.XmlNode ndNow in nd)
             {
@@ -259,7 +259,7 @@ namespace ZBTools
 
             System.Collections.ArrayList ArrAcadName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrAcadValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrAcadName, ref ArrAcadValue);
 
             // Version 0 is the original tender. A positive version is a clarification round, which
             // compares against the previous project and records the clarification type in
@@ -270,14 +270,14 @@ namespace ZBTools
             }
             else if (g_nCurrentVersion > 0)
             {
-                System.Collections.ArrayList ArrPagePre = new System.Collections.ArrayList();
-                System.Collections.ArrayList ArrPageAcadPre = new System.Collections.ArrayList();
-                System.Collections.ArrayList ArrPageAdd = new System.Collections.ArrayList();
-                System.Collections.ArrayList ArrPageAcadAdd = new System.Collections.ArrayList();
-                ComparePreProject(ref ArrPagePre, ref ArrPageAcadPre, ref ArrPageAdd, ref ArrPageAcadAdd);
-                g_nDYType = GetDYTypeByArrPageName(ArrPageAcadAdd);
+                System.Collections.ArrayList ArrDYName = new System.Collections.ArrayList();
+                System.Collections.ArrayList ArrDYOldValue = new System.Collections.ArrayList();
+                System.Collections.ArrayList ArrDYNewValue = new System.Collections.ArrayList();
+                System.Collections.ArrayList ArrPageName = new System.Collections.ArrayList();
+                ComparePreProject(ref ArrDYName, ref ArrDYOldValue, ref ArrDYNewValue, ref ArrPageName);
+                g_nDYType = GetDYTypeByArrPageName(ArrPageName);
 
-                YDWord.GetDYDocFile(fnXpdf, fnPDF, ref ArrAcadName, ref ArrAcadValue, ref ArrPagePre, ref ArrPageAcadPre, ref ArrPageAdd, ref ArrPageAcadAdd);
+                YDWord.GetDYDocFile(fnXpdf, fnPDF, ref ArrAcadName, ref ArrAcadValue, ref ArrDYName, ref ArrDYOldValue, ref ArrDYNewValue, ref ArrPageName);
             }
 
             if (g_bSaveAsPdf)
@@ -303,13 +303,13 @@ namespace ZBTools
             {
                 InitXPrinter();
 
-                System.Diagnostics.Process AcadPrinter = new System.Diagnostics.Process();
-                AcadPrinter.StartInfo.FileName = fnPDF;
-                AcadPrinter.StartInfo.UseShellExecute = true;
-                AcadPrinter.StartInfo.Verb = "print";
-                AcadPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                AcadPrinter.Start();
-                AcadPrinter.Dispose();
+                System.Diagnostics.Process WordPrinter = new System.Diagnostics.Process();
+                WordPrinter.StartInfo.FileName = fnPDF;
+                WordPrinter.StartInfo.UseShellExecute = true;
+                WordPrinter.StartInfo.Verb = "print";
+                WordPrinter.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                WordPrinter.Start();
+                WordPrinter.Dispose();
             }
         }
 
@@ -441,7 +441,7 @@ namespace ZBTools
 
         private System.Xml.XmlNodeList GetPdfNodes()
         {
-            return g_strXmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
+            return g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
         }
 
         /// <summary>
@@ -464,15 +464,15 @@ namespace ZBTools
             g_htmlDoc = WebMain.Document;
             string strUrl = g_htmlDoc.Url.ToString().ToLower();
 
-            HtmlElement txtBtnClose = g_htmlDoc.All["ACAD_Btn"];
-            if (null == txtBtnClose) txtBtnClose = null;
+            HtmlElement btnClose = g_htmlDoc.All["ACAD_Btn"];
+            if (null == btnClose) btnClose = null;
 
-            if (txtBtnClose != null && !txtBtnClose.Equals(g_WebBtnClose))
+            if (btnClose != null && !btnClose.Equals(g_WebBtnClose))
             {
-                g_WebBtnClose = txtBtnClose;
-                txtBtnClose.Click += new HtmlElementEventHandler(HtmlBtnClose_Click);
+                g_WebBtnClose = btnClose;
+                btnClose.Click += new HtmlElementEventHandler(HtmlBtnClose_Click);
                 // Changing the button's value marks it as captured for the page script.
-                txtBtnClose.SetAttribute("value", "ACAD_Btn_Catch");
+                btnClose.SetAttribute("value", "ACAD_Btn_Catch");
 
                 g_Text_AcadCmd = g_htmlDoc.All["ACAD_Cmd"];
                 g_Text_AcadTxt = g_htmlDoc.All["ACAD_Txt"];
@@ -546,7 +546,7 @@ namespace ZBTools
             System.Xml.XmlDocument dom = new System.Xml.XmlDocument();
             System.Collections.ArrayList ArrXmlName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrXmlValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrXmlName, ref ArrXmlValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrXmlName, ref ArrXmlValue);
             string strPbff = "1";
             for (int i = 0; i < ArrXmlName.Count; i++)
             {
@@ -646,7 +646,7 @@ namespace ZBTools
             if (!dom.HasChildNodes) return;
             System.Collections.ArrayList ArrName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ArrName, ref ArrValue);
+            SplitSerialValue(SerialValueFromXml(), ref ArrName, ref ArrValue);
             // ChildNodes[1] assumes the envelope file starts with an XML declaration, followed by
             // its root element. The top-level sequence number starts at 1.
             SetZbValue(dom.ChildNodes[1], ref ArrName, ref ArrValue, 1);
@@ -694,7 +694,7 @@ namespace ZBTools
         {
             System.Collections.ArrayList ds_ArrXmlName = new System.Collections.ArrayList();
             System.Collections.ArrayList ds_ArrXmlValue = new System.Collections.ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref ds_ArrXmlName, ref ds_ArrXmlValue);
+            SplitSerialValue(SerialValueFromXml(), ref ds_ArrXmlName, ref ds_ArrXmlValue);
 
             System.Xml.XmlDocument dom_xml = zbBLL.generateZBXML(ref ds_ArrXmlName, ref ds_ArrXmlValue, g_strBillPath, g_nDYType);
 

@@ -100,7 +100,7 @@ namespace ZBTools
 
         private int g_nDYType = 0;
 
-        private System.Xml.XmlDocument g_strXmlPrj = new System.Xml.XmlDocument();
+        private System.Xml.XmlDocument g_xmlPrj = new System.Xml.XmlDocument();
 
         private ZBTools.BLL.ZBBLL zbBLL = new ZBTools.BLL.ZBBLL();
         private bool isCloseForm = false;
@@ -335,7 +335,7 @@ namespace ZBTools
             // the resulting lists.
             ArrayList arrCheckPage = new ArrayList();
             ArrayList arrCheck = new ArrayList();
-            SplitSeralValue(SerialValueFromXml(), ref arrCheckPage, ref arrCheck);
+            SplitSerialValue(SerialValueFromXml(), ref arrCheckPage, ref arrCheck);
 
             // A batch is in progress whenever the xpdf queue is non-empty; the three batch lists
             // are parallel, so index 0 of each describes the same pending file and all three must
@@ -430,7 +430,7 @@ namespace ZBTools
 
             // Only items marked up='2' are listed here; OnInitPdfPage skips exactly those items,
             // so the two pages never show the same entry.
-            XmlNodeList xNodelist = g_strXmlPrj.SelectNodes("lantenia/tab/item[@up='2']");
+            XmlNodeList xNodelist = g_xmlPrj.SelectNodes("lantenia/tab/item[@up='2']");
             foreach (XmlNode node in xNodelist)
             {
                 string strSign = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "signpdf");
@@ -472,12 +472,12 @@ namespace ZBTools
             // A new project has no path yet and its working folder is empty.
             string strPrjNameDir = g_strPrjDir;
 
-            XmlNodeList xNodelist = g_strXmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
+            XmlNodeList xNodelist = g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
             foreach (XmlNode node in xNodelist)
             {
                 string strXpdfName = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "xpdf");
                 string strPath = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "pdf");
-                string strOnBatPDF = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "signpdf");
+                string strSignPdf = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "signpdf");
                 string strUp = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "up");
 
                 // Items with up="2" belong to the qd page and are left out here.
@@ -520,7 +520,7 @@ namespace ZBTools
                 tr["strFileName"] = strFileName;
                 tr["PDF"] = strPDF;
                 // The signature column is filled only for items with signpdf="1".
-                tr["Sign"] = (0 == string.Compare(strOnBatPDF, "1")) ? strSign : "";
+                tr["Sign"] = (0 == string.Compare(strSignPdf, "1")) ? strSign : "";
                 tb.Rows.Add(tr);
             }
             string jsonText = JsonConvert.SerializeObject(tb);
@@ -579,12 +579,12 @@ namespace ZBTools
             g_strPrjPath = string.Empty;
             // A new project starts from the template definition, not from a copy of the old
             // document, and has no path, so the first save asks for one.
-            g_strXmlPrj = new XmlDocument();
+            g_xmlPrj = new XmlDocument();
             SetControlState(true);
 
             string strApp = Path.GetDirectoryName(Application.ExecutablePath);
             string strXdoc = Path.Combine(strApp, "zfcg_zb.xml");
-            g_strXmlPrj.Load(strXdoc);
+            g_xmlPrj.Load(strXdoc);
             g_strPrjDir = string.Empty;
             this.FixGuidAndCreateTime();
             g_nCurrentVersion = 0;
@@ -619,14 +619,14 @@ namespace ZBTools
             // The working folder must be set before CreateProjectDir and UnPackProjectFile, which
             // write into it.
             g_strPrjDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            g_strXmlPrj.Load(g_strPrjPath);
+            g_xmlPrj.Load(g_strPrjPath);
             // Display values are fixed before unpacking; GUID and creation time are fixed after
             // it, and the version is read last so AfterLoadProject sees the loaded data.
             FixDisplayNameValue();
             CreateProjectDir();//建立项目临时文件夹
             UnPackProjectFile();
             FixGuidAndCreateTime();
-            VersionHistory vh = new VersionHistory(g_strXmlPrj);
+            VersionHistory vh = new VersionHistory(g_xmlPrj);
             g_nCurrentVersion = vh.GetCurrentVersion();
             AfterLoadProject();
 
@@ -659,12 +659,12 @@ namespace ZBTools
             SetControlState(true);
             g_strPrjPath = strPrjPath;
             g_strPrjDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            g_strXmlPrj.Load(g_strPrjPath);
+            g_xmlPrj.Load(g_strPrjPath);
             FixDisplayNameValue();
             CreateProjectDir();//建立项目临时文件夹
             UnPackProjectFile();
             FixGuidAndCreateTime();
-            VersionHistory vh = new VersionHistory(g_strXmlPrj);
+            VersionHistory vh = new VersionHistory(g_xmlPrj);
             g_nCurrentVersion = vh.GetCurrentVersion();
             AfterLoadProject();
 
@@ -680,7 +680,7 @@ namespace ZBTools
             // matching captions; only the first link with each name is removed.
             if (!(g_nCurrentVersion > 0))
             {
-                    XmlNodeList xNodelist = g_strXmlPrj.SelectNodes("lantenia/tab/item[@dy='1']");
+                    XmlNodeList xNodelist = g_xmlPrj.SelectNodes("lantenia/tab/item[@dy='1']");
                     foreach (XmlNode node in xNodelist)
                     {
                         string strNavName = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "name");
@@ -719,9 +719,9 @@ namespace ZBTools
             // Page input is gathered before packing so the packed data and the saved XML agree.
             SaveHtmlInput();
             PackProjectFile();
-            g_strXmlPrj.Save(g_strPrjPath);
+            g_xmlPrj.Save(g_strPrjPath);
             // Saving may add a revision, so the version and the tabs are recomputed afterwards.
-            VersionHistory vh = new VersionHistory(g_strXmlPrj);
+            VersionHistory vh = new VersionHistory(g_xmlPrj);
             g_nCurrentVersion = vh.GetCurrentVersion();
             AfterLoadProject();
             //更新标题栏

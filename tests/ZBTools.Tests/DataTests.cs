@@ -19,7 +19,7 @@ namespace ZBTools.Tests
         private static ArrayList[] Values(ZBFrm frm)
         {
             ArrayList names = new ArrayList(), values = new ArrayList();
-            TestUtil.Call(frm, "SplitSeralValue", TestUtil.Call(frm, "SerialValueFromXml"), names, values);
+            TestUtil.Call(frm, "SplitSerialValue", TestUtil.Call(frm, "SerialValueFromXml"), names, values);
             return new ArrayList[] { names, values };
         }
 
@@ -35,7 +35,7 @@ namespace ZBTools.Tests
         {
             ZBFrm frm = TestUtil.NewFrm();
             TestUtil.Call(frm, "bNew_ItemClick", null, null);
-            XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
+            XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_xmlPrj");
             ArrayList names = Values(frm)[0];
             int nPageFields = 0;
             foreach (XmlNode tab in prj.SelectNodes("lantenia/tab/item[@url]"))

@@ -67,7 +67,7 @@ namespace ZBTools.Tests
             using (ZBFrm frm = TestUtil.NewFrm())
             {
                 TestUtil.Call(frm, "bNew_ItemClick", null, null);
-                XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj");
+                XmlDocument prj = TestUtil.Get<XmlDocument>(frm, "g_xmlPrj");
                 foreach (XmlNode item in prj.SelectNodes("lantenia/displayfield/item")) item.Attributes["value"].Value = "1";
                 // A required field of the cover page (1.html) is left empty.
                 TestUtil.Call(frm, "SetXmlDisplay", "招标文件编制人姓名", "");

@@ -55,7 +55,7 @@ namespace ZBTools.Tests
             using (ZBFrm frm = Open(strPrj))
             {
                 Assert.Equal("%PDF-a", File.ReadAllText(Path.Combine(strDir, "pydtmp~", "zip", "a.pdf")));
-                Assert.Equal("保洁服务", TestUtil.Get<XmlDocument>(frm, "g_strXmlPrj").SelectSingleNode("lantenia/displayfield/item[@field='XMMC']/@value").Value);
+                Assert.Equal("保洁服务", TestUtil.Get<XmlDocument>(frm, "g_xmlPrj").SelectSingleNode("lantenia/displayfield/item[@field='XMMC']/@value").Value);
                 Assert.Contains(strPrj, frm.Text);
                 TestUtil.Set(frm, "g_bProject", false);
             }

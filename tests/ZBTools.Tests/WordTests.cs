@@ -119,7 +119,7 @@ namespace ZBTools.Tests
             ArrayList names;
             ArrayList values = Values(out names);
             string strDoc = Path.Combine(strDir, "PBXZ_ZHF.docx");
-            Run("YDWord", "GetPBMehtod", Template("PBXZ_ZHF.docx"), strDoc, names, values);
+            Run("YDWord", "GetPBMethod", Template("PBXZ_ZHF.docx"), strDoc, names, values);
             using (WordprocessingDocument doc = WordprocessingDocument.Open(strDoc, false))
             {
                 W.TableRow[] rows = Body(doc).Descendants<W.Table>().First().Elements<W.TableRow>().ToArray();

@@ -237,11 +237,11 @@ namespace ZBTools.BLL
             string[] strFiles = Directory.GetFiles(strDir);
             foreach (string strFileName in strFiles)
             {
-                System.IO.FileInfo f1 = new FileInfo(strFileName);
-                string ff1 = f1.Name;
-                if (0 == String.Compare(ff1, "Thumbs.db", true))
+                System.IO.FileInfo fi = new FileInfo(strFileName);
+                string strFName = fi.Name;
+                if (0 == String.Compare(strFName, "Thumbs.db", true))
                     continue;
-                if (0 == String.Compare(ff1, "_desktop.ini", true))
+                if (0 == String.Compare(strFName, "_desktop.ini", true))
                     continue;
                 arrFiles.Add(strFileName);
             }
