@@ -358,8 +358,7 @@ namespace ZBTools
         {
             // Evaluation rows come from ZBBLL, which gives rows with TYPE, PSYS and PSBZ.
             ZBBLL bll = new ZBBLL();
-            DataTable dt = new DataTable();
-            dt = bll.GetXXPSDetail(ref ArrName, ref ArrValue);
+            DataTable dt = bll.GetXXPSDetail(ref ArrName, ref ArrValue);
             System.IO.File.Copy(strTempletPath, strDestPath, true);
             Document doc = new Document(strDestPath);
             Table table = (Table)doc.GetChild(NodeType.Table, 0, true);

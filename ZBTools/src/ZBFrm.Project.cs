@@ -145,7 +145,6 @@ namespace ZBTools
 
         private void PackProjectFile()
         {
-            int nCount = 0;
             string[] strArrFile = new String[0];
 
             string strProjectDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
@@ -171,17 +170,14 @@ namespace ZBTools
             string strProjectDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
             if (!Directory.Exists(strProjectDir))
             {
-                DirectoryInfo di = Directory.CreateDirectory(strProjectDir);
+                Directory.CreateDirectory(strProjectDir);
             }
 
             XmlNodeList xmlPackFiles = g_xmlPrj.SelectNodes("lantenia/file/item");
             foreach (XmlNode xmlPackFile in xmlPackFiles)
             {
                 string strName = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "name");
-                string strSize = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "size");
-                string strLastWrite = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "lastwrite");
                 string strLastWriteUtc = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "lastwriteutc");
-                string strMd5 = XmlHelper.GetAttributeInnerTxt(xmlPackFile, "md5");
                 byte[] bBase64File = Convert.FromBase64String(xmlPackFile.InnerText);
                 string strProjectFile = Path.Combine(strProjectDir, strName);
                 if (!IsInProjectDir(strProjectDir, strProjectFile))
@@ -362,7 +358,7 @@ namespace ZBTools
             string strProjectDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
             if (!Directory.Exists(strProjectDir))
             {
-                DirectoryInfo di = Directory.CreateDirectory(strProjectDir);
+                Directory.CreateDirectory(strProjectDir);
 
                 FileAttributes attributes = File.GetAttributes(strProjectDir);
                 File.SetAttributes(strProjectDir, FileAttributes.Hidden | attributes);
@@ -852,13 +848,11 @@ namespace ZBTools
 
             string strProjectDir = Path.Combine(Path.GetDirectoryName(g_strPrjPath), Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
             XmlNodeList xmlTabs = g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
-            XmlNode xmlPartTab = null;
             foreach (XmlNode xmlTab in xmlTabs)
             {
                 string fileup = XmlHelper.GetAttributeInnerTxt(xmlTab, "up");
                 string strXpdf = XmlHelper.GetAttributeInnerTxt(xmlTab, "xpdf");
                 string strPdf = XmlHelper.GetAttributeInnerTxt(xmlTab, "pdf");
-                string strSignPdf = XmlHelper.GetAttributeInnerTxt(xmlTab, "signpdf");
 
                 if (fileup.CompareTo("1") == 0 || fileup.CompareTo("2") == 0)
                 {

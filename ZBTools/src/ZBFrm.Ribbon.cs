@@ -83,7 +83,6 @@ namespace ZBTools
 
             String strSkipName = String.Empty;
             String strReqValue = String.Empty;
-            String strRealDispName = String.Empty;
             String strRealValue = String.Empty;
             XmlNodeList childNodes;
             foreach (XmlNode a in nList) {
@@ -215,7 +214,6 @@ namespace ZBTools
             //<item pdf=value1 xpdf=value2 signpdf=value3>
             String strFileXpdf2 = XmlTools.XmlHelper.GetAttributeInnerTxt(xn, "xpdf");
             String strFilePdf = XmlTools.XmlHelper.GetAttributeInnerTxt(xn, "pdf");//value1
-            String strFileSignPdf = XmlTools.XmlHelper.GetAttributeInnerTxt(xn, "signpdf");
 
             // The same translated relative path is used under the web root as the source and under
             // the project directory as the target.

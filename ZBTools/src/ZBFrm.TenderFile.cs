@@ -59,7 +59,7 @@ namespace ZBTools
             // The combined commercial PDF is not built from a Word template. It is assembled from
             // the bill data, so it takes its own path with no Word involvement. IndexOf > 0
             // requires the name to follow some leading path.
-            if (fnPDF.IndexOf("zip" + "\\" + "商务标文件.pdf") > 0)	// 商务标
+            if (fnPDF.IndexOf("zip\\商务标文件.pdf") > 0)	// 商务标
             {
                 OnMakeQdPDF("zip\\商务标文件.pdf");
                 // All three lists are popped together so index 0 keeps referring to the same item
@@ -86,9 +86,7 @@ namespace ZBTools
                 // converted.
                 WaitWordApp("YDWord.GetZBDocFile");
 
-                bool bSaveAsPdf = g_bSaveAsPdf;
-
-                if (bSaveAsPdf)
+                if (g_bSaveAsPdf)
                 {
                     PDFHelper.MSWord2PDF(fnXpdf, fnPDF);
 
@@ -213,11 +211,10 @@ namespace ZBTools
 
             string strXpdf = XmlTools.XmlHelper.GetAttributeInnerTxt(ndAimPDF, "xpdf");
             string strPdf = XmlTools.XmlHelper.GetAttributeInnerTxt(ndAimPDF, "pdf");
-            string strSignPdf = XmlTools.XmlHelper.GetAttributeInnerTxt(ndAimPDF, "signpdf");
 
             // The commercial PDF is delegated to OnMakeQdPDF. It shows the same progress form but
             // skips the Word steps.
-            if (strPdf.IndexOf("" + "\\" + "商务标文件.pdf") > 0)
+            if (strPdf.IndexOf("\\商务标文件.pdf") > 0)
             {
                 g_FrmProgress.SetTitle("生成PDF文件");
                 g_FrmProgress.SetMessage(string.Format("正在生成PDF文件......\r\n{0}", g_strMakingPDF));
@@ -321,7 +318,7 @@ namespace ZBTools
         private void OnMakeQdPDF(string strPdfName)
         {
             string fnPrjTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            string fnQdFoldTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~" + "\\qd");
+            string fnQdFoldTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~\\qd");
             if (System.IO.Directory.Exists(fnQdFoldTemp))
             {
                 string fnBillFile = System.IO.Path.Combine(fnQdFoldTemp, "zb.enzf");
@@ -332,7 +329,7 @@ namespace ZBTools
                     // The bill path is stored even before generation. OnGenPBZB and GenZBBody pass
                     // it on to the tender XML.
                     g_strBillPath = fnBillFile;
-                    string fnQdPDF = System.IO.Path.Combine(fnPrjTemp, "zip" + "\\" + "商务标文件.pdf");
+                    string fnQdPDF = System.IO.Path.Combine(fnPrjTemp, "zip\\商务标文件.pdf");
                     BLL.BILLBLL objBillBLL = new BLL.BILLBLL();
                     objBillBLL.GenZBBillPDF(fnBillFile, fnQdPDF, fnQdCoverFile, fnQdPdfFile);
                 }
@@ -450,8 +447,7 @@ namespace ZBTools
         /// </summary>
         private string GetProjectDir()
         {
-            string fnStuct = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            return fnStuct;
+            return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
         }
 
         /// <summary>
@@ -465,7 +461,6 @@ namespace ZBTools
             string strUrl = g_htmlDoc.Url.ToString().ToLower();
 
             HtmlElement btnClose = g_htmlDoc.All["ACAD_Btn"];
-            if (null == btnClose) btnClose = null;
 
             if (btnClose != null && !btnClose.Equals(g_WebBtnClose))
             {
@@ -532,7 +527,7 @@ namespace ZBTools
             // Form input is saved before navigating away. Leaving the page discards unsaved input.
             SaveHtmlInput();
 
-            string fnUrl = g_strWebRoot + "\\" + "pdf.html";
+            string fnUrl = g_strWebRoot + "\\pdf.html";
             WebMain.Navigate(fnUrl);
         }
 
@@ -543,7 +538,6 @@ namespace ZBTools
         /// </summary>
         private void OnGenPBZB()
         {
-            System.Xml.XmlDocument dom = new System.Xml.XmlDocument();
             System.Collections.ArrayList ArrXmlName = new System.Collections.ArrayList();
             System.Collections.ArrayList ArrXmlValue = new System.Collections.ArrayList();
             SplitSerialValue(SerialValueFromXml(), ref ArrXmlName, ref ArrXmlValue);
@@ -556,9 +550,9 @@ namespace ZBTools
                     break;
                 }
             }
-            dom = zbBLL.generateZBXML(ref ArrXmlName, ref ArrXmlValue, g_strBillPath, g_nDYType);
+            System.Xml.XmlDocument dom = zbBLL.generateZBXML(ref ArrXmlName, ref ArrXmlValue, g_strBillPath, g_nDYType);
 
-            string fnZipTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~" + "\\" + "zip");
+            string fnZipTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~\\zip");
             System.IO.Directory.CreateDirectory(fnZipTemp);
 
             string fnTemp = System.IO.Path.Combine(fnZipTemp, "PBZB.xml");
@@ -580,14 +574,14 @@ namespace ZBTools
             System.Collections.ArrayList al = xsdValidate.ECSValueValidation();
             if (al.Count > 0)
             {
-                MessageBox.Show(string.Format("招标文件接口XSD校验失败，存在{0}个错误！", System.Convert.ToString(al.Count)), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format("招标文件接口XSD校验失败，存在{0}个错误！", al.Count), "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
         private void OnGenBillPDF()
         {
             string fnPrjTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~");
-            string fnQdFoldTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~" + "\\qd");
+            string fnQdFoldTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~\\qd");
             if (System.IO.Directory.Exists(fnQdFoldTemp))
             {
                 string fnBillFile = System.IO.Path.Combine(fnQdFoldTemp, "zb.enzf");
@@ -596,7 +590,7 @@ namespace ZBTools
                 if (System.IO.File.Exists(fnBillFile) && System.IO.File.Exists(fnQdCoverFile) && System.IO.File.Exists(fnQdPdfFile))
                 {
                     g_strBillPath = fnBillFile;
-                    string fnQdPDF = System.IO.Path.Combine(fnPrjTemp, "zip" + "\\" + "商务标文件.pdf");
+                    string fnQdPDF = System.IO.Path.Combine(fnPrjTemp, "zip\\商务标文件.pdf");
                 }
             }
         }
@@ -622,11 +616,11 @@ namespace ZBTools
             // envelope template and file type.
             if (g_nCurrentVersion > 0) bIsDY = true;
 
-            string fnXfFile = System.IO.Path.Combine(Application.StartupPath, @"xf\" + "xf_zb_zbfile.xml");
-            if (bIsDY) fnXfFile = System.IO.Path.Combine(Application.StartupPath, @"xf\" + "xf_zb_dyfile.xml");
+            string fnXfFile = System.IO.Path.Combine(Application.StartupPath, @"xf\xf_zb_zbfile.xml");
+            if (bIsDY) fnXfFile = System.IO.Path.Combine(Application.StartupPath, @"xf\xf_zb_dyfile.xml");
             if (!System.IO.File.Exists(fnXfFile))
             {
-                MessageBox.Show(this, "没找到信封定义文件 " + "xf_zb_zbfile.xml或xf_zb_dyfile.xml" + "，请确定招标工具已正确安装！", "缺失信封定义文件", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(this, "没找到信封定义文件 xf_zb_zbfile.xml或xf_zb_dyfile.xml，请确定招标工具已正确安装！", "缺失信封定义文件", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -636,9 +630,7 @@ namespace ZBTools
             // Any stale body.zip is removed before zipping, so the "zipzb" and "zipds" actions
             // read this run's archive.
             if (System.IO.File.Exists(fnZbZip)) System.IO.File.Delete(fnZbZip);
-            BLL.CommonBLL.zipDir(fnZbTemp + "\\" + "zip", fnZbZip);
-
-            string zipmd5 = EncodeDecode.FileChecksum.CalculateMD5(fnZbZip);
+            BLL.CommonBLL.zipDir(fnZbTemp + "\\zip", fnZbZip);
 
             System.Xml.XmlDocument dom = new System.Xml.XmlDocument();
             dom.Load(fnXfFile);
@@ -698,7 +690,7 @@ namespace ZBTools
 
             System.Xml.XmlDocument dom_xml = zbBLL.generateZBXML(ref ds_ArrXmlName, ref ds_ArrXmlValue, g_strBillPath, g_nDYType);
 
-            string fnZipTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~" + "\\" + "zip");
+            string fnZipTemp = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(g_strPrjPath), System.IO.Path.GetFileNameWithoutExtension(g_strPrjPath) + "ydtmp~\\zip");
             System.IO.Directory.CreateDirectory(fnZipTemp);
 
             string fnTemp = System.IO.Path.Combine(fnZipTemp, "PBZB.xml");
@@ -824,14 +816,12 @@ namespace ZBTools
                 }
                 else if (0 == strAction.CompareTo("machinekey"))
                 {
-                    string strMKey = BLL.CommonBLL.getMachineKey();
-                    nd.InnerText = strMKey;
+                    nd.InnerText = BLL.CommonBLL.getMachineKey();
                     RemoveNodeAction(nd);
                 }
                 else if (0 == strAction.CompareTo("checkno"))
                 {
-                    string strMKey = "";
-                    nd.InnerText = strMKey;
+                    nd.InnerText = "";
                     RemoveNodeAction(nd);
                 }
                 else if (0 == strAction.CompareTo("book"))

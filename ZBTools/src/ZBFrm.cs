@@ -242,7 +242,7 @@ namespace ZBTools
 
         private void InitTab()
         {
-            System.Drawing.Font ft = new System.Drawing.Font("Tahoma", 9, FontStyle.Bold, GraphicsUnit.Point, ((byte)(1)), false);
+            System.Drawing.Font ft = new System.Drawing.Font("Tahoma", 9, FontStyle.Bold, GraphicsUnit.Point, 1, false);
 
             int j = 0;
             j = navBarGroup_Basic.ItemLinks.Count - 1;
@@ -331,12 +331,6 @@ namespace ZBTools
 
         private void prn_OnFileSaved(int JobID, string lpszFileName)
         {
-            // The serial values are split before any branch runs, although neither branch reads
-            // the resulting lists.
-            ArrayList arrCheckPage = new ArrayList();
-            ArrayList arrCheck = new ArrayList();
-            SplitSerialValue(SerialValueFromXml(), ref arrCheckPage, ref arrCheck);
-
             // A batch is in progress whenever the xpdf queue is non-empty; the three batch lists
             // are parallel, so index 0 of each describes the same pending file and all three must
             // be dequeued together or later entries pair with the wrong destination.
@@ -475,7 +469,6 @@ namespace ZBTools
             XmlNodeList xNodelist = g_xmlPrj.SelectNodes("lantenia/tab/item[@pdf]");
             foreach (XmlNode node in xNodelist)
             {
-                string strXpdfName = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "xpdf");
                 string strPath = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "pdf");
                 string strSignPdf = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "signpdf");
                 string strUp = ZBTools.XmlTools.XmlHelper.GetAttributeInnerTxt(node, "up");

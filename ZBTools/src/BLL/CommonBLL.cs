@@ -159,7 +159,6 @@ namespace ZBTools.BLL
             // Only a missing archive gives false; extraction errors throw.
             if (!File.Exists(srcFile))
                 return false;
-            string strRootDir = Path.GetDirectoryName(strDest);
             Directory.CreateDirectory(strDest);
             // Entry names are read as GB2312, the same encoding zipFile writes.
             using (Ionic.Zip.ZipFile zipFile = new Ionic.Zip.ZipFile(srcFile, Encoding.GetEncoding("gb2312")))

@@ -10,8 +10,7 @@ namespace ZBTools.BLL
             try
             {
                 string strURLXML = "https://updates.example/tools/zt/updatelist.xml";
-                XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc = ProcessItem(strURLXML);
+                XmlDocument xmlDoc = ProcessItem(strURLXML);
                 if (null == xmlDoc || null == xmlDoc.DocumentElement)
                 {
                     if (strToolType.Equals("zb"))
@@ -53,8 +52,7 @@ namespace ZBTools.BLL
             try
             {
                 string strURLXML = "https://updates.example/tools/zt/updatelist.xml";
-                XmlDocument xmlDoc = new XmlDocument();
-                xmlDoc = ProcessItem(strURLXML);
+                XmlDocument xmlDoc = ProcessItem(strURLXML);
                 if (null != xmlDoc)
                 {
                     XmlNode updateListNode = xmlDoc.SelectSingleNode("UpdateList");

@@ -1639,7 +1639,6 @@ namespace ZBTools.BLL
                 string strXmlPath = FileBLL.GetZBProjectSummaryXmlPath();
                 XmlDataDocument XmlDoc = new XmlDataDocument();
                 XmlDoc.Load(strXmlPath);
-                XmlNode rootXML = XmlDoc.DocumentElement;
                 XmlElement node = XmlDoc.CreateElement("ITEM");
                 node.SetAttribute("ProjectName", model.ProjectName);
                 // Backslashes are doubled when stored, so the lookups have to try the doubled form
@@ -1648,7 +1647,7 @@ namespace ZBTools.BLL
                 node.SetAttribute("LastTime", DateTime.Now.ToString("yyyy年MM月dd日HH:mm:ss"));
                 // The entry is prepended so the newest entry comes first. No check for an existing
                 // entry is made, so adding the same path twice leaves duplicates.
-                XmlNode targetNode = XmlDoc.DocumentElement.PrependChild(node);
+                XmlDoc.DocumentElement.PrependChild(node);
                 XmlDoc.Save(strXmlPath);
                 result = true;
             }
