@@ -28,7 +28,7 @@ namespace ZBTools.Tests
             return (string)TestUtil.Call(frm, "GetProjectDir");
         }
 
-        // Job 2: a new project holds every display field of every shipped page (and 项目名称 as XMMC);
+        // A new project holds every display field of every shipped page (and 项目名称 as XMMC);
         // its PDF page lists the files before it is saved.
         [Fact]
         public void NewProjectHoldsEveryDisplayField()
@@ -54,7 +54,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 4: page values go into displayfield and come back out unchanged.
+        // Page values go into displayfield and come back out unchanged.
         [Fact]
         public void PageValuesRoundTrip()
         {
@@ -68,7 +68,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 9: the filled project's PBZB.xml passes the shipped XSD; without 项目名称 it fails and
+        // The filled project's PBZB.xml passes the shipped XSD; without 项目名称 it fails and
         // OnGenPBZB reports the error count. A bill read by an earlier run is not carried into the
         // next, and a service scoring method with no rows adds no detail rows.
         [Fact]
@@ -107,7 +107,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 13's base: a filled project has no page with errors, and the skipvalidate rule (no
+        // A filled project has no page with errors, and the skipvalidate rule (no
         // site visit) drops 考察时间/考察地点 until a site visit is chosen.
         [Fact]
         public void ErrorCheckFindsEmptyRequiredFieldsAndHonoursSkipValidate()
@@ -123,7 +123,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 10: SetZbValue fills both envelopes: display values (nodes and displayname_X
+        // SetZbValue fills both envelopes: display values (nodes and displayname_X
         // attributes), Xh numbering, the body zip and its signature. The key number
         // (GetTypeFromProgID) and the machine key (WMI) can't be read under Mono: left out.
         [Fact]
@@ -159,7 +159,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 17: without DWG2PDF.exe the message is shown.
+        // Without DWG2PDF.exe the message is shown.
         [Fact]
         public void MissingDwg2PdfGivesTheMessage()
         {

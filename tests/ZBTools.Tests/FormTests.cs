@@ -12,7 +12,7 @@ namespace ZBTools.Tests
     {
         private const string BzjPdf = "保证金委托书.pdf";
 
-        // Job 8: signing stamps the key's seal into the PDF and records it in the pack list;
+        // Signing stamps the key's seal into the PDF and records it in the pack list;
         // viewing opens the same file without the sign button.
         [Fact]
         public void SignPdfStampsOneSealAndViewOpensReadOnly()
@@ -59,7 +59,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 13: the error form lists what ValidateAllPage reports (a page with an empty required
+        // The error form lists what ValidateAllPage reports (a page with an empty required
         // field, not a page without one) and opens the chosen page; closing only hides it.
         [Fact]
         public void CheckErrListsPagesWithErrorsAndOpensTheChosenOne()

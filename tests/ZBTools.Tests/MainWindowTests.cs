@@ -6,7 +6,7 @@ namespace ZBTools.Tests
 {
     public class MainWindowTests
     {
-        // Job 1: the main window opens with its ribbon, skin gallery, paint styles and the nav bar
+        // The main window opens with its ribbon, skin gallery, paint styles and the nav bar
         // groups filled from zfcg_zb.xml, and registers the file types once.
         [Fact]
         public void StartShowsRibbonNavBarAndRegistersFileTypes()
@@ -29,7 +29,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 17 (skins): a gallery item and a paint-style item change the default skin.
+        // A gallery item and a paint-style item change the default skin.
         [Fact]
         public void GalleryAndPaintStyleChangeTheSkin()
         {
@@ -46,7 +46,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 1 with a path: the project named on the command line is opened once the window loads.
+        // The project named on the command line is opened once the window loads.
         [Fact]
         public void StartWithPathOpensTheProject()
         {

@@ -15,7 +15,7 @@ namespace ZBTools.Tests
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(strFile), 0, 4));
         }
 
-        // Job 7: one PDF, then all PDFs: each chosen Word template is filled and turned into its PDF
+        // One PDF, then all PDFs: each chosen Word template is filled and turned into its PDF
         // under the working folder's zip; the progress form is shown over the batch's range and
         // moves on with each step.
         [Fact]
@@ -49,7 +49,7 @@ namespace ZBTools.Tests
             TestUtil.Close(frm);
         }
 
-        // Job 8: an uploaded jpg and Word file land at their save paths as PDFs (the jpg also as
+        // An uploaded jpg and Word file land at their save paths as PDFs (the jpg also as
         // itself); deleting removes them from disk, so the next save no longer packs them.
         [Fact]
         public void UploadJpgAndWordThenDelete()

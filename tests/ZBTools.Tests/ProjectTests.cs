@@ -39,7 +39,7 @@ namespace ZBTools.Tests
             return frm;
         }
 
-        // Job 3: opening a project unpacks its packed files into <name>ydtmp~ and keeps its values.
+        // Opening a project unpacks its packed files into <name>ydtmp~ and keeps its values.
         [Fact]
         public void OpenUnpacksFilesIntoWorkingFolder()
         {
@@ -61,7 +61,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 5: saving packs the working files (Base64, size, md5) and lists the project by name;
+        // Saving packs the working files (Base64, size, md5) and lists the project by name;
         // a file whose name ends with a packed one's (zip\ab.pdf, b.pdf) is packed as itself.
         [Fact]
         public void SavePacksFilesAndListsProject()
@@ -92,7 +92,7 @@ namespace ZBTools.Tests
             new ZBBLL().DeleteZBProjectSummary(strPrj);
         }
 
-        // Job 6: closing (not saving) removes the working folder.
+        // Closing (not saving) removes the working folder.
         [Fact]
         public void CloseRemovesWorkingFolder()
         {
@@ -107,7 +107,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 12: a clarification round opened from a saved project adds a history snapshot, raises
+        // A clarification round opened from a saved project adds a history snapshot, raises
         // the version, shows the clarification page, survives save and reopen, and a changed field
         // is reported against the snapshot.
         [Fact]
@@ -135,7 +135,7 @@ namespace ZBTools.Tests
             new ZBBLL().DeleteZBProjectSummary(strPrj);
         }
 
-        // Job 15: a tender file (envelope filled by SetZbValue, body zip by zipDir) is read back;
+        // A tender file (envelope filled by SetZbValue, body zip by zipDir) is read back;
         // a file that is not one gives false.
         [Fact]
         public void TenderFileIsReadBack()
@@ -180,7 +180,7 @@ namespace ZBTools.Tests
             Assert.False(tb.loadZBFile(strTmp, strPrj, ref arlTitle, ref arlUrl));
         }
 
-        // Job 16: deleting a recent-project entry removes it from the list.
+        // Deleting a recent-project entry removes it from the list.
         [Fact]
         public void DeleteRemovesRecentEntry()
         {
@@ -192,7 +192,7 @@ namespace ZBTools.Tests
             Assert.DoesNotContain(strPrj, bll.GetZBProjectSummaryJson());
         }
 
-        // Job 8 (bill): the commercial PDF is the cover, the bill table and the description pages.
+        // The commercial PDF is the cover, the bill table and the description pages.
         [Fact]
         public void BillPdfJoinsCoverBillAndDescription()
         {
@@ -211,7 +211,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 18: the update list is fetched over https through the system proxy (a one-shot proxy
+        // The update list is fetched over https through the system proxy (a one-shot proxy
         // on the loopback that answers the tunnel with its own certificate) and the newer tool's
         // address comes back.
         [Fact]

@@ -56,7 +56,7 @@ namespace ZBTools.Tests
             return doc.MainDocumentPart.Document.Body;
         }
 
-        // Job 11: bExportToWord saves the tender text filled with the project's values (the scoring
+        // bExportToWord saves the tender text filled with the project's values (the scoring
         // chapter put in) where the save dialog says; in a clarification round the changed value
         // comes out red, and a fixed-price tender text takes its scoring chapter as it was made.
         [Fact]
@@ -110,7 +110,7 @@ namespace ZBTools.Tests
             }
         }
 
-        // Job 7, Word part: the scoring template gets one row per scoring item, and the filled
+        // The scoring template gets one row per scoring item, and the filled
         // document turns into a PDF.
         [Fact]
         public void ScoringTemplateGetsOneRowPerItemAndBecomesPdf()
