@@ -19,25 +19,25 @@ namespace ZBTools
         /// <returns></returns>
         public static bool BuildGLDSheetPDF(string strParms)
         {
-            string strSheetToken = Path.Combine(Application.StartupPath, "SheetPDFCreator.exe");
-            string strTokenParms = Path.Combine(Application.StartupPath, "SheetPDFCreator.txt");
+            string strSheetExe = Path.Combine(Application.StartupPath, "SheetPDFCreator.exe");
+            string strParmsFile = Path.Combine(Application.StartupPath, "SheetPDFCreator.txt");
             // Returns false when SheetPDFCreator.exe is absent from the startup folder.
-            if (!File.Exists(strSheetToken))
+            if (!File.Exists(strSheetExe))
                 return false;
             // Parameters go through SheetPDFCreator.txt in GB2312, not on the command line.
-            File.WriteAllText(strTokenParms, strParms, Encoding.GetEncoding("gb2312"));//写参数
+            File.WriteAllText(strParmsFile, strParms, Encoding.GetEncoding("gb2312"));//写参数
             string fileDir = Application.StartupPath;
             ProcessStartInfo startInfo = new ProcessStartInfo();
-            startInfo.FileName = strSheetToken;
+            startInfo.FileName = strSheetExe;
             startInfo.Arguments = "";
             startInfo.WorkingDirectory = fileDir;
             try
             {
-                Process pross = Process.Start(startInfo);
+                Process process = Process.Start(startInfo);
                 // Blocks until the process exits. The result is true whatever exit code it
                 // returns.
-                pross.WaitForExit();
-                pross.Dispose();
+                process.WaitForExit();
+                process.Dispose();
             }
             catch
             {
