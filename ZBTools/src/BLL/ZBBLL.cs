@@ -1793,14 +1793,14 @@ namespace ZBTools.BLL
         #endregion
 
         #region 获取详细评审
-        public DataTable GetXXPSDetail(ref ArrayList ArrName, ref ArrayList ArrNewValue)
+        public DataTable GetXXPSDetail(ref ArrayList ArrName, ref ArrayList ArrValue)
         {
             // These lists are reset from the caller's values exactly as generateZBXML does, so
             // this method can run on its own without a prior generate call.
             g_ArrName.Clear();
             g_ArrValue.Clear();
             g_ArrName.AddRange(ArrName);
-            g_ArrValue.AddRange(ArrNewValue);
+            g_ArrValue.AddRange(ArrValue);
 
             // Rows are added in the order performance, finance, reputation, service. Each group is
             // added only when its method ID is "2", "3" or "4" and its JSON is not empty.
